@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace Com.Game.Level1
+{
+    /// <summary>
+    /// Uses the base panel-part behaviour with no changes.
+    /// </summary>
+    public class QuestObjectTryPhoneCall : UsePanelPartQuestObject
+    {
+
+    }
+}

@@ -1,0 +1,27 @@
+using UnityEngine;
+using System.Collections;
+
+namespace Com.Game.Level3
+{
+    public class GameLevel3RepairWire : UsePanelPartQuestObject
+    {
+        [SerializeField]
+        private tk2dSprite _tape;
+
+        [SerializeField]
+        private GameObject _mask;
+
+        /// <summary>
+        /// There is no LoadComplete override, so a loaded completed state does not show the tape or
+        /// the mask.
+        /// </summary>
+        protected override IEnumerator ExitState()
+        {
+            yield return new WaitForSeconds(0f);
+
+            // Unlike the socket, this mask is switched on once the wire is repaired.
+            _mask.SetActive(true);
+            _tape.ShowFromAlpha(time: 0.1f);
+        }
+    }
+}

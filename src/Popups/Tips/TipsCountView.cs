@@ -1,0 +1,45 @@
+using UnityEngine;
+
+namespace Com.Popups.Tips
+{
+	/// <summary>
+	/// Shows the tip count: Start sets it once, and the event keeps it current while enabled.
+	/// </summary>
+	public class TipsCountView : MonoBehaviour
+	{
+		#region Variables&properties
+		
+		[SerializeField]
+		private tk2dTextMesh _countTipsTextMesh;
+		
+		#endregion
+
+		#region UnityMethods
+
+	    void OnEnable()
+	    {
+	        TipsManager.OnTipsCountChange += SetTipsCount;
+	    }
+
+        void OnDisable()
+        {
+            TipsManager.OnTipsCountChange -= SetTipsCount;
+        }
+
+	    void Start()
+	    {
+            SetTipsCount(TipsManager.TipsCount);
+        }
+
+        #endregion
+
+		#region Private methods
+		
+		private void SetTipsCount(int count)
+		{
+			_countTipsTextMesh.text = count.ToString();
+		}
+		
+		#endregion
+	}
+}
