@@ -28,9 +28,9 @@ namespace Com.Logo
 
         private void Start()
         {
-            // The splash only schedules the scene change; the other private methods are never
-            // called from here, so they are driven from outside this code, such as animation
-            // events.
+            Invoke("HideRalvomex", _logoAnimDelay);
+            Invoke("StartToyAnimation", _toyAnimDelay);
+            Invoke("StartPixelAnimation", _pixelAnimDelay);
             Invoke("LoadHomeScene", _logoTransitionDelay);
         }
 

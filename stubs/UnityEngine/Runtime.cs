@@ -1,0 +1,202 @@
+// Stand-in for the Unity engine: time, application, screen, log, saved preferences, resources
+// and the scene manager.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        public static float time { get; private set; }
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float timeScale { get; set; } = 1f;
+        public static int frameCount => Engine.FrameCount;
+
+        internal static void Advance(float dt)
+        {
+            unscaledDeltaTime = dt;
+            deltaTime = dt * timeScale;
+            time += deltaTime;
+            realtimeSinceStartup += dt;
+        }
+
+        internal static void Reset()
+        {
+            time = 0; realtimeSinceStartup = 0; timeScale = 1f;
+            deltaTime = unscaledDeltaTime = Engine.FrameTime;
+        }
+
+        static Time() { Reset(); }
+    }
+
+    public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public enum SystemLanguage { English, Russian, Unknown }
+
+    public static class Application
+    {
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static SystemLanguage systemLanguage => SystemLanguage.English;
+        public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
+        public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
+        public static string version => "1.0";
+
+        public static string persistentDataPath
+        {
+            get
+            {
+                var dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                if (string.IsNullOrEmpty(dir)) dir = Path.Combine(Directory.GetCurrentDirectory(), "AppData");
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        public static void OpenURL(string url) => Console.WriteLine("[url] " + url);
+
+        public static void Quit() => Console.WriteLine("[quit]");
+
+        internal static void Reset() => internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1920;
+        public static int height { get; set; } = 1080;
+    }
+
+    public static class SystemInfo
+    {
+        public static string operatingSystem => "Android OS (console host)";
+        public static string deviceModel => "Console host";
+    }
+
+    public static class Debug
+    {
+        public static void Log(object message) => Console.WriteLine(message);
+        public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
+        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
+        public static void LogError(object message) => Console.WriteLine("Error: " + message);
+        public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
+    }
+
+    public static class PlayerPrefs
+    {
+        private static Dictionary<string, object> _values;
+        private static string _file;
+
+        private static Dictionary<string, object> Values
+        {
+            get
+            {
+                var file = Path.Combine(Application.persistentDataPath, "PlayerPrefs.json");
+                if (_values == null || _file != file)
+                {
+                    _file = file;
+                    _values = File.Exists(file)
+                        ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(file))
+                        : new Dictionary<string, object>();
+                }
+                return _values;
+            }
+        }
+
+        internal static void Reload() => _values = null;
+
+        public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : Values.TryGetValue(key, out v) && v is int i ? i : defaultValue;
+        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && (v is double || v is float || v is long) ? Convert.ToSingle(v) : defaultValue;
+        public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
+        public static bool HasKey(string key) => Values.ContainsKey(key);
+
+        public static void SetInt(string key, int value) { Values[key] = (long)value; Save(); }
+        public static void SetFloat(string key, float value) { Values[key] = (double)value; Save(); }
+        public static void SetString(string key, string value) { Values[key] = value; Save(); }
+        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+        public static void DeleteAll() { Values.Clear(); Save(); }
+
+        public static void Save() => File.WriteAllText(_file ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonConvert.SerializeObject(Values, Formatting.Indented));
+    }
+
+    public class TextAsset : Object
+    {
+        public string text { get; }
+        public TextAsset(string text) { this.text = text; }
+    }
+
+    public class Texture : Object
+    {
+        public int width { get; protected set; } = 1;
+        public int height { get; protected set; } = 1;
+    }
+
+    /// <summary>A blank placeholder: there is no art here.</summary>
+    public class Texture2D : Texture
+    {
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+
+    public class Sprite : Object { }
+
+    public class AudioClip : Object
+    {
+        public float length { get; set; } = 1f;
+    }
+
+    public static class Resources
+    {
+        public static Object Load(string path) => Load(path, typeof(Object));
+
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+
+        public static Object Load(string path, Type type)
+        {
+            if (type == typeof(Object) || type == typeof(TextAsset))
+            {
+                var dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
+                var name = Path.GetFileName(path);
+                var file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").FirstOrDefault() : null;
+                if (file != null) return new TextAsset(File.ReadAllText(file)) { name = name };
+            }
+            if (type == typeof(Object) || type == typeof(GameObject))
+            {
+                var prefab = Engine.LoadPrefab(path);
+                if (prefab != null) return prefab;
+            }
+            if (type == typeof(AudioClip)) return new AudioClip { name = Path.GetFileName(path) };
+            if (type == typeof(Texture2D) || type == typeof(Texture)) return new Texture2D(1, 1) { name = Path.GetFileName(path) };
+            if (type == typeof(Sprite)) return new Sprite { name = Path.GetFileName(path) };
+            return null;
+        }
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    public struct Scene
+    {
+        public string name { get; }
+        public int buildIndex { get; }
+
+        public Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
+
+        public static bool operator ==(Scene a, Scene b) => a.name == b.name;
+        public static bool operator !=(Scene a, Scene b) => a.name != b.name;
+        public override bool Equals(object o) => o is Scene s && s == this;
+        public override int GetHashCode() => name?.GetHashCode() ?? 0;
+    }
+
+    public static class SceneManager
+    {
+        public static Scene GetActiveScene() => Engine.ActiveScene;
+
+        public static void LoadScene(string sceneName) => Engine.RequestScene(sceneName);
+    }
+}
