@@ -1,0 +1,7 @@
+namespace Com.Game.Serialization
+{
+    public enum GameLevelSavesVersion
+    {
+        SAVES_VERSION_1
+    }
+}

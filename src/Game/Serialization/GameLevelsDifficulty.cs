@@ -1,0 +1,8 @@
+namespace Com.Game.Serialization
+{
+    public enum GameLevelsDifficulty
+    {
+        ligth,
+        normal
+    }
+}

@@ -1,0 +1,10 @@
+namespace Com
+{
+    public enum GameLevelState
+    {
+        Locked,
+        Start,
+        Continue,
+        Complete
+    }
+}

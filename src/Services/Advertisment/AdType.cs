@@ -1,0 +1,13 @@
+namespace Com.Services.Advertisment
+{
+    public enum AdType
+    {
+        None,
+        Banner_top,
+        Banner_bottom,
+        Interstitial,
+        Nonskipable,
+        Rewarded,
+        Skipable
+    }
+}

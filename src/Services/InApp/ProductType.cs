@@ -1,0 +1,9 @@
+namespace Com.Services.InApp
+{
+    public enum ProductType
+    {
+        UnlockAllGameLevels,
+        ScrewPack1,
+        ScrewPack2
+    }
+}

@@ -1,0 +1,8 @@
+namespace Com.Sounds.New
+{
+    public enum SoundGroup
+    {
+        sound,
+        music
+    }
+}
