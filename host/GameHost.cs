@@ -62,6 +62,9 @@ namespace Host
                     case "pause":
                         Pause(Float(args[1]));
                         break;
+                    case "press":
+                        MobileSystemDialog.Press(int.Parse(args[1], CultureInfo.InvariantCulture));
+                        break;
                     case "set":
                         SetOption(args[1], args.Skip(2).ToArray());
                         break;
@@ -160,6 +163,9 @@ namespace Host
             {
                 case "internet":
                     Application.internetReachability = values[0] == "on" ? NetworkReachability.ReachableViaLocalAreaNetwork : NetworkReachability.NotReachable;
+                    break;
+                case "ads":
+                    AppodealAds.Unity.Api.Appodeal.AdsLoaded = values[0] == "on";
                     break;
                 case "screen":
                     Screen.width = int.Parse(values[0], CultureInfo.InvariantCulture);

@@ -114,7 +114,7 @@ namespace Com
                 return false;
             }
             // Banners and None skip the cooldown; they also do not reset it when shown.
-            if(CanShowAd == false && adType != AdType.None && adType != AdType.Banner_top)
+            if(CanShowAd == false && adType != AdType.None && adType != AdType.Banner_top && adType != AdType.Banner_bottom)
 			{
 				Debug.Log ("Can't show - cooldown, wanna show:"+adType);
 				return false;
@@ -123,7 +123,7 @@ namespace Com
             {                
                 bool    result = _behavior.Show(adType);
                 // Only a successful full-screen show restarts the cooldown.
-                if (result  &&  adType != AdType.None && adType != AdType.Banner_top)
+                if (result  &&  adType != AdType.None && adType != AdType.Banner_top && adType != AdType.Banner_bottom)
                 {
                     _lastShowedAdTime = DateTime.Now;
                 }

@@ -295,7 +295,7 @@ namespace Com.Game
 
 				_cachedNextKey = nextKey;
 
-				SoundItemManager.PlaySound(key, tag: "guide", callback: () =>
+				SoundItemManager.PlaySound(key, tagToStop: "guide", callback: () =>
 				{
 					CheckNextPhrase(nextKey);
 				});

@@ -136,7 +136,7 @@ namespace Com.GameWFF
 
             // Assumes a step with this id exists; callers check with ComparePanelPart first,
             // otherwise this throws on null.
-            _breaking.CurrentInnerBreaking.BreakingInnerSteps.FirstOrDefault(a => a.UsageId == usageId).IsComplete = true;
+            _breaking.CurrentInnerBreaking.BreakingInnerSteps.FirstOrDefault(a => a.UsageId == usageId && !a.IsComplete).IsComplete = true;
             // One currency per step; finishing the last step adds 3 more, so a three-step repair
             // pays 6.
             SingletonMonoBehaviour<PremiumCurrencyController>.Instance.AddCurrency(1, this.transform, GameObject.FindGameObjectWithTag("CurrencyVeiw").transform);

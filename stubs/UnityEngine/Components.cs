@@ -60,9 +60,37 @@ namespace UnityEngine
     {
         public const int DefaultRaycastLayers = -5;
 
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(new Ray(origin, direction), out hit);
+
+        /// <summary>Sweeps along z: a collider is hit where its box lies within radius of the capsule's XY ends.</summary>
+        public static RaycastHit[] CapsuleCastAll(Vector3 point1, Vector3 point2, float radius, Vector3 direction, float maxDistance = float.PositiveInfinity, int layerMask = DefaultRaycastLayers)
+        {
+            var result = new List<RaycastHit>();
+            foreach (var go in Engine.ActiveObjects())
+            {
+                if ((layerMask & (1 << go.layer)) == 0) continue;
+                foreach (var c in go.GetComponents<Collider>())
+                {
+                    var b = c.bounds;
+                    if (!c.enabled || Math.Min(BoxDistance(b, point1), BoxDistance(b, point2)) > radius) continue;
+                    float distance = Math.Max(0f, (b.min.z - point1.z) * Math.Sign(direction.z == 0 ? 1 : direction.z));
+                    if (distance <= maxDistance) result.Add(new RaycastHit { collider = c, distance = distance, point = b.center });
+                }
+            }
+            return result.OrderBy(h => h.distance).ToArray();
+        }
+
+        private static float BoxDistance(Bounds b, Vector3 p)
+        {
+            float dx = Math.Max(0f, Math.Max(b.min.x - p.x, p.x - b.max.x)), dy = Math.Max(0f, Math.Max(b.min.y - p.y, p.y - b.max.y));
+            return (float)Math.Sqrt(dx * dx + dy * dy);
+        }
+
         public static bool Raycast(Ray ray, out RaycastHit hit) => Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers);
 
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance) => Raycast(ray, out hit, maxDistance, DefaultRaycastLayers);
+
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) => Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
 
         public static bool Raycast(Ray ray, out RaycastHit hit, float maxDistance, int layerMask)
         {
@@ -175,6 +203,18 @@ namespace UnityEngine
         public void SetTrigger(string name) { Triggers.Add(name); Debug.Log("[anim] " + gameObject.name + " " + name); }
         public void ResetTrigger(string name) => Triggers.Remove(name);
         public void Play(string stateName) { State = stateName; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { Name = State };
+        public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
+        public float speed { get; set; } = 1f;
+        private readonly Dictionary<string, bool> _bools = new Dictionary<string, bool>();
+        public void SetBool(string name, bool value) => _bools[name] = value;
+        public bool GetBool(string name) => _bools.TryGetValue(name, out var v) && v;
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal string Name;
+        public bool IsName(string name) => Name == name;
     }
 
     public class Animation : Behaviour
@@ -186,6 +226,7 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
 
+        public bool enableEmission { get; set; } = true;
         public void Play() => isPlaying = true;
         public void Stop() => isPlaying = false;
     }
@@ -202,13 +243,19 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool playOnAwake { get; set; } = true;
         public bool mute { get; set; }
 
         public bool isPlaying => _startedAt >= 0 && (loop || Time.time - _startedAt < (clip?.length ?? 0));
 
-        public void Play() => _startedAt = Time.time;
+        public void Play()
+        {
+            _startedAt = Time.time;
+            Console.WriteLine("[sound] " + (clip != null ? clip.name : gameObject.name));
+        }
+
         public void Stop() => _startedAt = -1f;
         public void Pause() => _startedAt = -1f;
         public void PlayOneShot(AudioClip c) { }

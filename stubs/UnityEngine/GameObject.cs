@@ -49,6 +49,8 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             var c = (Component)Activator.CreateInstance(type);
             c._gameObject = this;
             _components.Add(c);
@@ -255,6 +257,7 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 position
         {

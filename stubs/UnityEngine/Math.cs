@@ -195,6 +195,7 @@ namespace UnityEngine
         public static int CeilToInt(float f) => (int)Math.Ceiling(f);
         public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
+        public static int Max(int a, int b) => a > b ? a : b;
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);

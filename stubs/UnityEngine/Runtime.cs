@@ -141,9 +141,55 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
+
+        /// <summary>The texture as a PNG file (8-bit RGBA); its blank pixels are clear.</summary>
+        public byte[] EncodeToPNG()
+        {
+            var pixels = new MemoryStream();
+            using (var zlib = new System.IO.Compression.ZLibStream(pixels, System.IO.Compression.CompressionLevel.Optimal))
+                zlib.Write(new byte[(width * 4 + 1) * height]);
+            var header = new byte[13];
+            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header, width);
+            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header.AsSpan(4), height);
+            header[8] = 8;
+            header[9] = 6;
+            var png = new MemoryStream();
+            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
+            WriteChunk(png, "IHDR", header);
+            WriteChunk(png, "IDAT", pixels.ToArray());
+            WriteChunk(png, "IEND", new byte[0]);
+            return png.ToArray();
+        }
+
+        private static void WriteChunk(Stream png, string type, byte[] data)
+        {
+            var chunk = System.Text.Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
+            var length = new byte[4];
+            System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(length, data.Length);
+            png.Write(length);
+            png.Write(chunk);
+            uint crc = 0xFFFFFFFF;
+            foreach (var b in chunk)
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc >> 1) ^ (0xEDB88320 & (0u - (crc & 1)));
+            }
+            var crcBytes = new byte[4];
+            System.Buffers.Binary.BinaryPrimitives.WriteUInt32BigEndian(crcBytes, ~crc);
+            png.Write(crcBytes);
+        }
     }
 
-    public class Sprite : Object { }
+    public class Sprite : Object
+    {
+        public Texture2D texture { get; private set; }
+        public Rect rect { get; private set; }
+        public Vector2 pivot { get; private set; }
+        public float pixelsPerUnit { get; private set; }
+
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
+            => new Sprite { texture = texture, rect = rect, pivot = pivot, pixelsPerUnit = pixelsPerUnit };
+    }
 
     public class AudioClip : Object
     {
@@ -158,12 +204,14 @@ namespace UnityEngine
 
         public static Object Load(string path, Type type)
         {
-            if (type == typeof(Object) || type == typeof(TextAsset))
+            if (type == typeof(Object) || type == typeof(TextAsset) || type == typeof(AudioClip))
             {
                 var dir = Path.Combine(AppContext.BaseDirectory, "Resources", Path.GetDirectoryName(path) ?? "");
                 var name = Path.GetFileName(path);
                 var file = Directory.Exists(dir) ? Directory.GetFiles(dir, name + ".*").FirstOrDefault() : null;
-                if (file != null) return new TextAsset(File.ReadAllText(file)) { name = name };
+                // Audio files are imported as clips, as Unity does.
+                if (file != null && new[] { ".ogg", ".wav", ".mp3" }.Contains(Path.GetExtension(file))) return new AudioClip { name = name };
+                if (file != null && type != typeof(AudioClip)) return new TextAsset(File.ReadAllText(file)) { name = name };
             }
             if (type == typeof(Object) || type == typeof(GameObject))
             {

@@ -7,7 +7,7 @@ namespace Com.Game.Level1
 {
     /// <summary>
     /// Lamp-turning mini-game: dragging rightwards across the lamp rotates it, and once the
-    /// accumulated drag reaches the target distance the drawer popup closes.
+    /// accumulated drag reaches the target distance the lamp popup closes.
     /// </summary>
     public class GameLevel1LampController : MonoBehaviour
     {
@@ -185,7 +185,7 @@ namespace Com.Game.Level1
         {
             this._isGameComplete = true;
 
-            GamePopupsManager.Close(PopupId.GameLevel1OpenCommodeDrawer);
+            GamePopupsManager.Close(PopupId.GameLevel1MiniGameLamp);
         }
 
         private void StartTutor()

@@ -21,7 +21,7 @@ namespace Com.Game.Level1
             // The object stays hidden during the three-second scroll and returns after it.
             this.SetStateSceneObject(false);
 
-            BaseQuestManager.WorldSetPosition(25f,3f);
+            BaseQuestManager.WorldSetPosition(25f,3f,false);
 
             yield return new WaitForSeconds(3f);
 

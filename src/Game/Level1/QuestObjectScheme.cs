@@ -20,7 +20,7 @@ namespace Com.Game.Level1
 
         protected override IEnumerator ExitState()
         {
-            if (this._drawer.CurrentState == AnimationSceneObject.AnimationState.Close)
+            if (this._drawer.CurrentState == ContainerAnimObject.ContainerState.locked)
                 this._drawer.Action();
 
             // Gives the drawer a short head start before the scheme appears.

@@ -41,6 +41,7 @@ namespace Com.Game.Level2
 
         protected override void LoadComplete()
         {
+            _onState.SetActive(true);
             // Matches the end rotation of ExitState, -40 on z.
             _ball.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, -40));
         }

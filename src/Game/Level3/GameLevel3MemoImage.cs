@@ -77,6 +77,7 @@ namespace Com.Game.Level3
         protected override void LoadActive()
         {
             State = QuestObjectState.Complete;
+            LoadComplete();
         }
 
         protected override void LoadComplete()

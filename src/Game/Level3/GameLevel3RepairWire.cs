@@ -11,10 +11,6 @@ namespace Com.Game.Level3
         [SerializeField]
         private GameObject _mask;
 
-        /// <summary>
-        /// There is no LoadComplete override, so a loaded completed state does not show the tape or
-        /// the mask.
-        /// </summary>
         protected override IEnumerator ExitState()
         {
             yield return new WaitForSeconds(0f);
@@ -22,6 +18,11 @@ namespace Com.Game.Level3
             // Unlike the socket, this mask is switched on once the wire is repaired.
             _mask.SetActive(true);
             _tape.ShowFromAlpha(time: 0.1f);
+        }
+
+        protected override void LoadComplete()
+        {
+            _tape.SetAlpha(1);
         }
     }
 }

@@ -69,7 +69,7 @@ namespace Com.Services.InApp
 
                     BaseProductData pd = InAppDictionary.GetInAppDataByInAppId(product.SKU);
                     pd.Price = product.Price.ToString();
-                    pd.CurrencyCode = (product.PriceCurrencyCode);
+                    pd.Currency = (product.PriceCurrencyCode);
                 }
 
                 InAppController.ProductListReceived();
@@ -98,7 +98,7 @@ namespace Com.Services.InApp
             if(result.isSuccess) 
             { 
                 BaseProductData productData = InAppDictionary.GetInAppDataByInAppId(result.purchase.SKU);
-                productData.OnPurchaseAction();
+                ComplitePurchase(productData.InAppId);
                 InAppController.SuccesBuy.Show();
 
                 if (!(productData is NonConcumableProductData))
@@ -107,6 +107,10 @@ namespace Com.Services.InApp
 
                     AndroidInAppPurchaseManager.Client.Consume(productData.InAppId);
                 }
+            }
+            else
+            {
+                PurchaseCanceledOrFailed();
             }
         }
 
@@ -124,7 +128,7 @@ namespace Com.Services.InApp
 
                         productData.OnPurchaseAction();
 
-                        AndroidInAppPurchaseManager.Client.Consume(productData.InAppId);
+                        ((NonConcumableProductData)productData).IsPurchased = true;
                     }
                     else
                     {
@@ -134,6 +138,7 @@ namespace Com.Services.InApp
                     }
                 }
             }
+            HideConnectionToStore();
         }
     }
 }

@@ -14,6 +14,7 @@ public class tk2dBaseSprite : MonoBehaviour
 
     public Color color { get => _color; set => _color = value; }
     public int spriteId { get => _spriteId; set => _spriteId = value; }
+    public int SortingOrder { get; set; }
     public tk2dSpriteDefinition CurrentSprite { get; } = new tk2dSpriteDefinition();
 
     public void SetSprite(int newSpriteId) => _spriteId = newSpriteId;
@@ -45,7 +46,16 @@ public class tk2dTextMesh : MonoBehaviour
 
 public class tk2dCamera : MonoBehaviour
 {
-    public Rect ScreenExtents => new Rect(0, 0, Screen.width, Screen.height);
+    /// <summary>The screen in world units around the camera: its Camera's orthographic size and the screen's aspect.</summary>
+    public Rect ScreenExtents
+    {
+        get
+        {
+            var camera = GetComponent<Camera>();
+            float h = camera != null ? camera.orthographicSize : Screen.height / 2f, w = h * Screen.width / Screen.height;
+            return new Rect(-w, -h, 2 * w, 2 * h);
+        }
+    }
 }
 
 public class tk2dUICamera : MonoBehaviour { }

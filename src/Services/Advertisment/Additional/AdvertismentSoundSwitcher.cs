@@ -26,7 +26,7 @@ namespace Com.Services.Advertisment.Additional
         private void OnClosedHandler(AdType ad)
         {
             // Banners and None do not affect sound; only full-screen ads mute it.
-            if (ad == AdType.None || ad == AdType.Banner_top)
+            if (ad == AdType.None || ad == AdType.Banner_top || ad == AdType.Banner_bottom)
             {
                 return;
             }
@@ -34,7 +34,7 @@ namespace Com.Services.Advertisment.Additional
         }
         private void OnShowedHandler(AdType ad)
         {
-            if (ad == AdType.None ||ad == AdType.Banner_top)
+            if (ad == AdType.None ||ad == AdType.Banner_top || ad == AdType.Banner_bottom)
             {
                 return;
             }

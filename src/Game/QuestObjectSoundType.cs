@@ -1,0 +1,9 @@
+namespace Com.Game
+{
+    public enum QuestObjectSoundType
+    {
+        onStart,
+        onComplete,
+        onComplete2
+    }
+}

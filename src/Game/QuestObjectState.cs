@@ -1,0 +1,9 @@
+namespace Com.Game
+{
+    public enum QuestObjectState
+    {
+        Unactive,
+        Active,
+        Complete
+    }
+}

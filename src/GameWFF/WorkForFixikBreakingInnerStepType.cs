@@ -1,0 +1,14 @@
+namespace Com.GameWFF
+{
+    public enum WorkForFixikBreakingInnerStepType
+    {
+        Screwdriver,
+        Wrench,
+        Hammer,
+        Battery,
+        Bulb,
+        Gear,
+        Spring,
+        Wire
+    }
+}

@@ -1,0 +1,8 @@
+namespace Com
+{
+    public enum PanelPartState
+    {
+        endDragUse,
+        awayFromPanel
+    }
+}

@@ -1,0 +1,3 @@
+namespace Com.Services.SoundService.Controllers
+{
+}
