@@ -23,6 +23,11 @@ namespace Com
 
         private bool _isLoading;
 
+        public bool IsLoading
+        {
+            get { return _isLoading; }
+        }
+
         public void StartLoadLevel(LevelId level, bool withDoors = true, bool withAd = false)
         {
             if (_isLoading)

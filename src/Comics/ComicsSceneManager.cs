@@ -49,6 +49,10 @@ namespace Com.Comics
 				}
 			}
 			ComicsDictionary.GetComicsDataByType(Comics).IsShowed = true;
+			while (SingletonMonoBehaviour<LevelChanger>.Instance.IsLoading)
+			{
+				yield return null;
+			}
 			SingletonMonoBehaviour<LevelChanger>.Instance.StartLoadLevel(LevelToLoadOnComicsEnd, true, false);
 		}
 	}
