@@ -1,4 +1,4 @@
-// Builder of the MenuMain scene: the main menu's ambient animations and its layout.
+// Builder of the MenuMain scene: the main menu's controller, ambient animations and layout.
 using System.Collections.Generic;
 using Com.MainMenu;
 using UnityEngine;
@@ -17,6 +17,7 @@ namespace Host.Scenes
         {
             Camera();
             var menu = Obj("MainMenu");
+            menu.AddComponent<MainMenuController>();
             var lamps = new List<MainMenuLampLights>();
             for (int i = 0; i < 2; i++)
             {
