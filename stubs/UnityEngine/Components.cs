@@ -125,7 +125,6 @@ namespace UnityEngine
     {
         public float orthographicSize { get; set; } = 5f;
         public bool orthographic { get; set; } = true;
-        public int cullingMask { get; set; } = -1;
         public float depth { get; set; }
 
         public static Camera main
@@ -138,8 +137,6 @@ namespace UnityEngine
         }
 
         public float aspect => (float)Screen.width / Screen.height;
-        public int pixelWidth => Screen.width;
-        public int pixelHeight => Screen.height;
 
         private float UnitsPerPixel => 2f * orthographicSize / Screen.height;
 
@@ -201,7 +198,6 @@ namespace UnityEngine
         public string State { get; private set; }
 
         public void SetTrigger(string name) { Triggers.Add(name); Debug.Log("[anim] " + gameObject.name + " " + name); }
-        public void ResetTrigger(string name) => Triggers.Remove(name);
         public void Play(string stateName) { State = stateName; }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo { Name = State };
         public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
@@ -258,6 +254,5 @@ namespace UnityEngine
 
         public void Stop() => _startedAt = -1f;
         public void Pause() => _startedAt = -1f;
-        public void PlayOneShot(AudioClip c) { }
     }
 }

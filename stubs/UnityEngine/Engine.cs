@@ -56,7 +56,6 @@ namespace UnityEngine
 
         public static void RegisterPrefab(string path, Func<GameObject> builder) => PrefabBuilders[path] = builder;
 
-        public static bool HasScene(string name) => SceneBuilders.ContainsKey(name);
 
         internal static GameObject LoadPrefab(string path)
         {

@@ -50,7 +50,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
+                if (GetComponent(r.ComponentType) == null) AddComponent(r.ComponentType);
             var c = (Component)Activator.CreateInstance(type);
             c._gameObject = this;
             _components.Add(c);
@@ -148,14 +148,12 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled => _enabled && _gameObject != null && _gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
     {
         internal bool _awoken, _started;
 
-        public bool useGUILayout { get; set; } = true;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
 
@@ -170,17 +168,12 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(IEnumerator routine) => Engine.StopCoroutines(this, c => c.Root == routine);
-        public void StopCoroutine(Coroutine routine) => Engine.StopCoroutines(this, c => c == routine);
-        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.MethodName == methodName);
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);
         public void CancelInvoke() => Engine.CancelInvoke(this, null);
         public void CancelInvoke(string methodName) => Engine.CancelInvoke(this, methodName);
-        public bool IsInvoking(string methodName) => Engine.IsInvoking(this, methodName);
-        public bool IsInvoking() => Engine.IsInvoking(this, null);
 
         public static void print(object message) => Debug.Log(message);
     }
@@ -221,8 +214,6 @@ namespace UnityEngine
         private static float Div(float a, float b) => b == 0 ? a : a / b;
 
         public Transform root => _parent == null ? this : _parent.root;
-        public int childCount => _children.Count;
-        public Transform GetChild(int index) => _children[index];
         public IEnumerator GetEnumerator() => _children.ToList().GetEnumerator();
 
         public Transform Find(string path)
@@ -281,6 +272,5 @@ namespace UnityEngine
 
         public void Translate(Vector3 translation) => position = position + rotation * translation;
 
-        public void Rotate(Vector3 eulers) => _localRotation = _localRotation * Quaternion.Euler(eulers);
     }
 }

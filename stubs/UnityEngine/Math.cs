@@ -10,7 +10,6 @@ namespace UnityEngine
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
         public static Vector2 zero => new Vector2(0, 0);
-        public static Vector2 one => new Vector2(1, 1);
         public float magnitude => (float)Math.Sqrt(x * x + y * y);
 
         public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
@@ -21,7 +20,6 @@ namespace UnityEngine
         public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
         public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
-        public static float Distance(Vector2 a, Vector2 b) => (a - b).magnitude;
 
         public override bool Equals(object o) => o is Vector2 v && v.x == x && v.y == y;
         public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2);
@@ -38,10 +36,7 @@ namespace UnityEngine
         public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 forward => new Vector3(0, 0, 1);
-        public static Vector3 back => new Vector3(0, 0, -1);
         public static Vector3 up => new Vector3(0, 1, 0);
-        public static Vector3 down => new Vector3(0, -1, 0);
-        public static Vector3 left => new Vector3(-1, 0, 0);
         public static Vector3 right => new Vector3(1, 0, 0);
 
         public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
@@ -57,17 +52,9 @@ namespace UnityEngine
         public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < 1e-10f;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
-        public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => LerpUnclamped(a, b, Mathf.Clamp01(t));
         public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) => a + (b - a) * t;
-        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            var d = target - current;
-            var m = d.magnitude;
-            return m <= maxDistanceDelta || m == 0 ? target : current + d / m * maxDistanceDelta;
-        }
 
         public override bool Equals(object o) => o is Vector3 v && v.x == x && v.y == y && v.z == z;
         public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
@@ -144,8 +131,6 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a = 1f) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public static Color white => new Color(1, 1, 1, 1);
-        public static Color black => new Color(0, 0, 0, 1);
-        public static Color clear => new Color(0, 0, 0, 0);
 
         public static Color Lerp(Color a, Color b, float t)
         {
@@ -179,7 +164,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = (float)Math.PI;
 
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
@@ -192,13 +176,8 @@ namespace UnityEngine
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Sign(float f) => f >= 0f ? 1f : -1f;
         public static int FloorToInt(float f) => (int)Math.Floor(f);
-        public static int CeilToInt(float f) => (int)Math.Ceiling(f);
-        public static float Min(float a, float b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;
         public static int Max(int a, int b) => a > b ? a : b;
-        public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
-        public static float Sin(float f) => (float)Math.Sin(f);
-        public static float Cos(float f) => (float)Math.Cos(f);
     }
 
     public static class Random
@@ -210,7 +189,6 @@ namespace UnityEngine
         // The maximum is excluded, as in Unity; an empty range gives the minimum.
         public static int Range(int min, int max) => max <= min ? min : Source.Next(min, max);
 
-        public static float value => (float)Source.NextDouble();
     }
 }
 

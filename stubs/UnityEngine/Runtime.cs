@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeScale { get; set; } = 1f;
-        public static int frameCount => Engine.FrameCount;
 
         internal static void Advance(float dt)
         {
@@ -46,7 +45,6 @@ namespace UnityEngine
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
-        public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;
         public static string version => "1.0";
 
         public static string persistentDataPath
@@ -62,7 +60,6 @@ namespace UnityEngine
 
         public static void OpenURL(string url) => Console.WriteLine("[url] " + url);
 
-        public static void Quit() => Console.WriteLine("[quit]");
 
         internal static void Reset() => internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
     }
@@ -83,7 +80,6 @@ namespace UnityEngine
     {
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
-        public static void LogWarning(object message) => Console.WriteLine("Warning: " + message);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);
         public static void LogException(Exception e) => Console.WriteLine("Exception: " + e);
     }
@@ -112,15 +108,10 @@ namespace UnityEngine
         internal static void Reload() => _values = null;
 
         public static int GetInt(string key, int defaultValue = 0) => Values.TryGetValue(key, out var v) && v is long l ? (int)l : Values.TryGetValue(key, out v) && v is int i ? i : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) => Values.TryGetValue(key, out var v) && (v is double || v is float || v is long) ? Convert.ToSingle(v) : defaultValue;
         public static string GetString(string key, string defaultValue = "") => Values.TryGetValue(key, out var v) && v is string s ? s : defaultValue;
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         public static void SetInt(string key, int value) { Values[key] = (long)value; Save(); }
-        public static void SetFloat(string key, float value) { Values[key] = (double)value; Save(); }
         public static void SetString(string key, string value) { Values[key] = value; Save(); }
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
 
         public static void Save() => File.WriteAllText(_file ?? Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"), JsonConvert.SerializeObject(Values, Formatting.Indented));
     }
