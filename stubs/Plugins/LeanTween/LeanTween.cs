@@ -125,7 +125,6 @@ public static class LeanTween
         }
     }
 
-    public static bool isTweening(GameObject go) => Tweens.Any(t => ReferenceEquals(t.Target, go));
 
     private static Vector3 Signed(Vector3 e) => new Vector3(S(e.x), S(e.y), S(e.z));
     private static float S(float a) => a > 180f ? a - 360f : a;
