@@ -88,7 +88,7 @@ namespace UnityEngine
         /// <summary>Clears the whole world, the registrations stay. Used between tests.</summary>
         public static void Reset()
         {
-            foreach (var go in Objects.ToList()) go._destroyed = true;
+            foreach (var go in Objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
             Objects.Clear(); Behaviours.Clear(); Coroutines.Clear(); Invokes.Clear(); DestroyQueue.Clear();
             PendingAwake.Clear(); Prefabs.Clear();
             _pendingScene = null; _pressed = null; PointerDown = false;
