@@ -17,8 +17,18 @@ namespace Host
 
         public static void Register()
         {
+            CommonPrefabs.Register();
             LogoScene.Register();
             MenuMainScene.Register();
+            MenuChooseLevelAndroidScene.Register();
+            ComicsSceneScene.Register();
+            GameLevel1Scene.Register();
+            GameLevel2Scene.Register();
+            GameLevel3Scene.Register();
+            GameLevel1WFFScene.Register();
+            GameLevel2WFFScene.Register();
+            GameLevel3WFFScene.Register();
+            DeviceSceneScene.Register();
         }
 
         /// <summary>A new world: the builders registered and the scene loaded.</summary>
