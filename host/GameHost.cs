@@ -29,6 +29,7 @@ namespace Host
             GameLevel2WFFScene.Register();
             GameLevel3WFFScene.Register();
             DeviceSceneScene.Register();
+            StorePopups.Register();
         }
 
         /// <summary>A new world: the builders registered and the scene loaded.</summary>
@@ -36,6 +37,10 @@ namespace Host
         {
             Engine.Reset();
             Register();
+            if (scene != "Logo")
+            {
+                LogoScene.Services();
+            }
             SceneManager.LoadScene(scene);
             Engine.Step();
         }
@@ -180,6 +185,8 @@ namespace Host
                 case "screen":
                     Screen.width = int.Parse(values[0], CultureInfo.InvariantCulture);
                     Screen.height = int.Parse(values[1], CultureInfo.InvariantCulture);
+                    // Another screen is another device: the game classes it afresh on its next read.
+                    typeof(Com.ScreenResolutionController).GetField("_isInit", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, false);
                     break;
                 default:
                     throw new ArgumentException("unknown setting " + option);

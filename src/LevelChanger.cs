@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using Com.Services.Advertisment;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -34,16 +35,20 @@ namespace Com
             {
                 return;
             }
-            StartCoroutine(LoadLevel(level, withDoors));
+            StartCoroutine(LoadLevel(level, withDoors, withAd));
         }
 
-        private IEnumerator LoadLevel(LevelId level, bool withDoors)
+        private IEnumerator LoadLevel(LevelId level, bool withDoors, bool withAd)
         {
             _isLoading = true;
             if (withDoors)
             {
                 MoveDoors(0f);
                 yield return new WaitForSeconds(_doorsMoveTime);
+            }
+            if (withAd)
+            {
+                AdvertismentController.Instance.Show(AdType.Interstitial);
             }
             if (OnDoorsClosed != null)
             {

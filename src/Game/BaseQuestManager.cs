@@ -192,11 +192,9 @@ namespace Com.Game
             Instance._questGuidManager.ShowFaultActionMessage(key);
         }
 
-        /// <summary>
-        /// Empty handler, so TipsManager.OnUseTip has no effect here.
-        /// </summary>
         public static void ShowTip()
         {
+            Instance._questGuidManager.ShowTip();
         }
 
         public static AbstractQuestObject GetCurrentGuidObject()

@@ -40,6 +40,7 @@ namespace Com.MainMenu
             StartCoroutine(ArmRotate());
             StartCoroutine(GreenIndicator());
             _lamps.ForEach(a => { StartCoroutine(a.TurningLight()) ; });
+            _banksWithWater.ForEach(a => { StartCoroutine(a.WaterLeveling()); });
             // Two independent spark loops run at once, so sparks can overlap from different spawn
             // points.
             StartCoroutine(Sparks());

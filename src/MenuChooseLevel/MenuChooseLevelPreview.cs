@@ -158,6 +158,10 @@ namespace Com.MenuChooseLevel
 
         public void UnlockLevel()
         {
+            if (PremiumCurrencyController.Instance.CurrencyCount < LevelData.PriceToUnlock)
+            {
+                return;
+            }
             // The price is taken as a negative amount, then the level opens at Start state.
             PremiumCurrencyController.Instance.AddCurrency(-LevelData.PriceToUnlock);
             LevelData.LevelState = GameLevelState.Start;

@@ -249,7 +249,7 @@ namespace UnityEngine
         public void Play()
         {
             _startedAt = Time.time;
-            Console.WriteLine("[sound] " + (clip != null ? clip.name : gameObject.name));
+            Console.WriteLine("[sound] " + (clip != null ? clip.name : gameObject.name) + (volume <= 0f ? " (silent)" : ""));
         }
 
         public void Stop() => _startedAt = -1f;

@@ -88,7 +88,9 @@ namespace UnityEngine
         /// <summary>Clears the whole world, the registrations stay. Used between tests.</summary>
         public static void Reset()
         {
-            foreach (var go in Objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
+            // Objects that OnDisable or OnDestroy make while the world goes (a singleton's Instance) go too.
+            for (int pass = 0; pass < 3 && Objects.Any(g => g.transform.parent == null); pass++)
+                foreach (var go in Objects.Where(g => g.transform.parent == null).ToList()) DestroyNow(go);
             Objects.Clear(); Behaviours.Clear(); Coroutines.Clear(); Invokes.Clear(); DestroyQueue.Clear();
             PendingAwake.Clear(); Prefabs.Clear();
             _pendingScene = null; _pressed = null; PointerDown = false;
@@ -553,22 +555,36 @@ namespace UnityEngine
             foreach (var f in Fields(c.GetType()))
             {
                 if (f.DeclaringType == typeof(Component) || f.DeclaringType == typeof(Behaviour) || f.DeclaringType == typeof(MonoBehaviour)) continue;
-                var value = f.GetValue(c);
-                if (value is Object o) { if (map.TryGetValue(o, out var m)) f.SetValue(c, m); }
-                else if (value is Array arr && !(value is string))
-                {
-                    var copy = (Array)arr.Clone();
-                    for (int i = 0; i < copy.Length; i++)
-                        if (copy.GetValue(i) is Object e && map.TryGetValue(e, out var m)) copy.SetValue(m, i);
-                    f.SetValue(c, copy);
-                }
-                else if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
-                {
-                    var copy = (IList)Activator.CreateInstance(value.GetType());
-                    foreach (var e in list) copy.Add(e is Object eo && map.TryGetValue(eo, out var m) ? m : e);
-                    f.SetValue(c, copy);
-                }
+                f.SetValue(c, Remap(f.GetValue(c), map));
             }
+        }
+
+        /// <summary>References inside the copied tree point at the copies; lists, arrays and the game's [Serializable] classes are copied, as Unity's serialization copies them.</summary>
+        private static object Remap(object value, Dictionary<Object, Object> map)
+        {
+            if (value is Object o) return map.TryGetValue(o, out var m) ? m : o;
+            if (value is Array arr)
+            {
+                var copy = (Array)arr.Clone();
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
+            {
+                var copy = (IList)Activator.CreateInstance(value.GetType());
+                foreach (var e in list) copy.Add(Remap(e, map));
+                return copy;
+            }
+            var type = value?.GetType();
+            if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly && !(value is Delegate))
+            {
+                var copy = RuntimeHelpers.GetUninitializedObject(type);
+                for (var t = type; t != null && t != typeof(object); t = t.BaseType)
+                    foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        f.SetValue(copy, Remap(f.GetValue(value), map));
+                return copy;
+            }
+            return value;
         }
 
         #endregion

@@ -46,6 +46,7 @@ namespace UnityEngine
         public static SystemLanguage systemLanguage => SystemLanguage.English;
         public static string loadedLevelName => SceneManagement.SceneManager.GetActiveScene().name;
         public static string version => "1.0";
+        public static string identifier => "com.example.game";
 
         public static string persistentDataPath
         {

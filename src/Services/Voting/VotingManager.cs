@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using SmartLocalization;
 using UnityEngine;
 
 namespace Com.Services.Voting
@@ -10,6 +12,7 @@ namespace Com.Services.Voting
         /// Number of counted game starts after which the prompt appears.
         /// </summary>
         const int VotingRate = 5;
+        const string StoreUrl = "market://details?id=";
 
         MobileSystemDialog _votingDialog;
 
@@ -43,6 +46,16 @@ namespace Com.Services.Voting
 
         protected override void OnCreate()
         {
+            _votingDialog = new MobileSystemDialog(LanguageManager.Instance.GetTextValue("Voting.Dialog.Title"),
+                LanguageManager.Instance.GetTextValue("Voting.Dialog.Message"),
+                new List<MobileSystemDialogButton>
+                {
+                    new MobileSystemDialogButton(LanguageManager.Instance.GetTextValue("Voting.Dialog.Now"), VotingNow),
+                    new MobileSystemDialogButton(LanguageManager.Instance.GetTextValue("Voting.Dialog.Later"), VotingLater),
+                    new MobileSystemDialogButton(LanguageManager.Instance.GetTextValue("Voting.Dialog.Never"), VotingNever),
+                });
+
+            StartVotingDialog();
         }
 
         #endregion
@@ -85,7 +98,7 @@ namespace Com.Services.Voting
 
         private void VotingTransition()
         {
-            
+            Application.OpenURL(StoreUrl + Application.identifier);
         }
 
         void VotingLater()

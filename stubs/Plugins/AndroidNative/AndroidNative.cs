@@ -59,7 +59,10 @@ public class AndroidInAppPurchaseManager
     public void RetrieveProducDetails() => Later(() => ActionRetrieveProducsFinished?.Invoke(new BillingResult(false)));
 
     public void Purchase(string sku)
-        => Later(() => ActionProductPurchased?.Invoke(new BillingResult(false, new GooglePurchaseTemplate { SKU = sku, State = GooglePurchaseState.Canceled })));
+    {
+        Console.WriteLine("[billing] " + sku + ": not paid");
+        Later(() => ActionProductPurchased?.Invoke(new BillingResult(false, new GooglePurchaseTemplate { SKU = sku, State = GooglePurchaseState.Canceled })));
+    }
 
     public void Consume(string sku) => Inventory.Purchases.RemoveAll(p => p.SKU == sku);
 

@@ -1,6 +1,6 @@
 // Stand-in for the Appodeal ads plug-in: after initialize every ad type counts as loaded unless
 // the host says not (AdsLoaded); show reports shown, then after a short time closed (a rewarded
-// video also finished, with an amount and no reward name). Banners stay until hidden.
+// video also finished, with an amount and no reward name). Banners stay until hidden, which prints.
 using System;
 using System.Collections.Generic;
 using AppodealAds.Unity.Common;
@@ -65,6 +65,7 @@ namespace AppodealAds.Unity.Api
 
         private const int RewardAmount = 1;
         private static bool _initialized;
+        private static int _banners;
         private static IBannerAdListener _banner;
         private static IInterstitialAdListener _interstitial;
         private static IRewardedVideoAdListener _rewarded;
@@ -96,6 +97,7 @@ namespace AppodealAds.Unity.Api
             if (!isLoaded(adTypes)) return false;
             if ((adTypes & (BANNER | BANNER_BOTTOM | BANNER_TOP)) != 0)
             {
+                _banners |= adTypes & (BANNER_BOTTOM | BANNER_TOP);
                 Console.WriteLine("[ad] shown " + ((adTypes & BANNER_TOP) != 0 ? "banner top" : "banner bottom"));
                 _banner?.onBannerShown();
             }
@@ -103,26 +105,32 @@ namespace AppodealAds.Unity.Api
             {
                 Console.WriteLine("[ad] shown rewarded");
                 _rewarded?.onRewardedVideoShown();
-                Later(() => { _rewarded?.onRewardedVideoFinished(RewardAmount, ""); _rewarded?.onRewardedVideoClosed(); });
+                Later("rewarded", () => { _rewarded?.onRewardedVideoFinished(RewardAmount, ""); _rewarded?.onRewardedVideoClosed(); });
             }
             else if ((adTypes & SKIPPABLE_VIDEO) != 0)
             {
                 Console.WriteLine("[ad] shown skippable");
                 _skippable?.onSkippableVideoShown();
-                Later(() => { _skippable?.onSkippableVideoFinished(); _skippable?.onSkippableVideoClosed(); });
+                Later("skippable", () => { _skippable?.onSkippableVideoFinished(); _skippable?.onSkippableVideoClosed(); });
             }
             else
             {
                 Console.WriteLine("[ad] shown interstitial");
                 _interstitial?.onInterstitialShown();
-                Later(() => _interstitial?.onInterstitialClosed());
+                Later("interstitial", () => _interstitial?.onInterstitialClosed());
             }
             return true;
         }
 
-        public static void hide(int adTypes) { }
+        public static void hide(int adTypes)
+        {
+            if ((_banners & adTypes) == 0) return;
+            _banners &= ~adTypes;
+            Console.WriteLine("[ad] hidden " + ((adTypes & BANNER_TOP) != 0 ? "banner top" : "banner bottom"));
+        }
 
-        private static void Later(Action action) => Pending.Add((Time.time + ShowTime, action));
+        private static void Later(string ad, Action action)
+            => Pending.Add((Time.time + ShowTime, () => { Console.WriteLine("[ad] closed " + ad); action(); }));
 
         private static void Update()
         {
