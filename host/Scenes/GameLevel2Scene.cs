@@ -26,9 +26,28 @@ namespace Host.Scenes
             return all.ToArray();
         }
 
+        /// <summary>The next free spot that a part dragged from the panel reaches before the room scrolls (x of 6 at most).</summary>
+        internal static TapSceneObject Tap(QuestLevel level, string name)
+        {
+            var spot = Spot(level);
+            return level.Tap(name, spot.x, spot.y);
+        }
+
+        internal static UsePanelPartSceneObject Use(QuestLevel level, string name, InventoryObjectType part)
+        {
+            var spot = Spot(level);
+            return level.Use(name, spot.x, spot.y, part);
+        }
+
+        private static Vector2 Spot(QuestLevel level)
+        {
+            var spot = level.NextSpot();
+            return spot.x > 6 ? level.NextSpot() : spot;
+        }
+
         private static PickUpObject Pick(QuestLevel level, string index, string name, InventoryObjectType type)
         {
-            return level.Quest<PickUpObject>(index, level.Tap(name), ("_inventoryObjectType", type));
+            return level.Quest<PickUpObject>(index, Tap(level, name), ("_inventoryObjectType", type));
         }
 
         private static void Create()
@@ -57,21 +76,21 @@ namespace Host.Scenes
             // 1. The aquarium: the lamp, the filter, the glass and the fish food; a tap on it checks what is left.
             var q201 = level.Quest<GameLevel2StartCameraTransition>("201.StartCameraTransition", null, Riddle("Start"));
             var q202 = Pick(level, "202.FindLamp", "AquariumLamp", InventoryObjectType.Level2Lamp);
-            var q203 = level.Quest<GameLevel2LampToAquarium>("203.LampToAquarium", level.Use("AquariumLampSocket", InventoryObjectType.Level2Lamp), Riddle("LampToAquarium"));
-            var q204 = level.Quest<GameLevel2SwitchOnLamp>("204.SwitchOnLamp", level.Tap("AquariumSwitch"), ("_offGO", aquariumOff),
+            var q203 = level.Quest<GameLevel2LampToAquarium>("203.LampToAquarium", Use(level, "AquariumLampSocket", InventoryObjectType.Level2Lamp), Riddle("LampToAquarium"));
+            var q204 = level.Quest<GameLevel2SwitchOnLamp>("204.SwitchOnLamp", Tap(level, "AquariumSwitch"), ("_offGO", aquariumOff),
                 ("_onGO", aquariumOn), ("_water", water), ("_waterColor", lit), ("_waterline", waterline), ("_aquaruim", aquarium), ("_sprites", mud));
             var q205 = level.Quest<GameLevel2AfterLigthing>("205.AfterLigthing", null);
             var q206 = Pick(level, "206.FindScrewdriver", "Screwdriver", InventoryObjectType.Level2Screwdriver);
-            var q207 = level.Quest<GameLevel2RepairingFilter>("207.RepairingFilter", level.Use("AquariumFilter", InventoryObjectType.Level2Screwdriver), Riddle("RepairingFilter",
+            var q207 = level.Quest<GameLevel2RepairingFilter>("207.RepairingFilter", Use(level, "AquariumFilter", InventoryObjectType.Level2Screwdriver), Riddle("RepairingFilter",
                 ("_smoke", filterSmoke), ("_water", water), ("_waterColor", clear), ("_aquaruim", aquarium), ("_bublesParticles", bubbles)));
             var q208 = Pick(level, "208.FindBrush", "Brush", InventoryObjectType.Level2Brush);
-            var q209 = level.Quest<GameLevel2ClearingAquarium>("209.ClearingAquarium", level.Use("AquariumGlass", InventoryObjectType.Level2Brush), ("_grim", grime));
+            var q209 = level.Quest<GameLevel2ClearingAquarium>("209.ClearingAquarium", Use(level, "AquariumGlass", InventoryObjectType.Level2Brush), ("_grim", grime));
             var q210 = Pick(level, "210.FindFishFood", "FishFood", InventoryObjectType.Level2FishFoodPacket);
-            var q211 = level.Quest<GameLevel2FishFooding>("211.FishFooding", level.Use("AquariumTop", InventoryObjectType.Level2FishFoodPacket), Riddle("FishFooding",
+            var q211 = level.Quest<GameLevel2FishFooding>("211.FishFooding", Use(level, "AquariumTop", InventoryObjectType.Level2FishFoodPacket), Riddle("FishFooding",
                 ("_piranha1", piranha1.transform), ("_piranha1Wp", Obj("Piranha1Wp", room, -4, -1).transform), ("_piranha2", piranha2.transform),
                 ("_piranha2Wp", Obj("Piranha2Wp", room, -2, -1).transform), ("_piranhasSprites", new List<tk2dSprite> { piranha1, piranha2 })));
             var aquariumSteps = level.Sequence("202.AquariumSteps", q202, q203, q204, q205, q206, q207, q208, q209, q210, q211);
-            var q212 = level.Quest<GameLevel2AquariumState>("212.AquariumState", level.Tap("Aquarium"), Riddle("AquariumState"));
+            var q212 = level.Quest<GameLevel2AquariumState>("212.AquariumState", Tap(level, "Aquarium"), Riddle("AquariumState"));
             Set(q212, "_labels", Labels(q203, q204, q207, q209));
             Set(q212, "_labels2", Labels(q211));
             var q213 = level.Quest<GameLevel2AfterAquarium>("213.AfterAquarium", null);
@@ -83,11 +102,11 @@ namespace Host.Scenes
             key.SetAlpha(0);
             var arrows = new List<tk2dSprite> { Sprite("ClockArrowsLook", room) };
             arrows.ForEach(a => a.SetAlpha(0));
-            var q216 = level.Quest<GameLevel2KeyToClocks>("216.KeyToClocks", level.Use("ClockKeyhole", InventoryObjectType.Level2Key), ("_key", key.transform), ("_keySprite", key));
-            var q217 = level.Quest<GameLevel2ArrowsToClocks>("217.ArrowsToClocks", level.Use("ClockFace", InventoryObjectType.Level2ClocksArrows), ("_arrows", arrows));
+            var q216 = level.Quest<GameLevel2KeyToClocks>("216.KeyToClocks", Use(level, "ClockKeyhole", InventoryObjectType.Level2Key), ("_key", key.transform), ("_keySprite", key));
+            var q217 = level.Quest<GameLevel2ArrowsToClocks>("217.ArrowsToClocks", Use(level, "ClockFace", InventoryObjectType.Level2ClocksArrows), ("_arrows", arrows));
             var openDoor = Obj("ClockDoorOpen", room);
             openDoor.SetActive(false);
-            var q218 = level.Quest<GameLevel2UseClocks>("218.UseClocks", level.Tap("Clock"), Riddle("UseClocks", ("_pendulumAnimator", Obj("Pendulum", room).AddComponent<Animator>()),
+            var q218 = level.Quest<GameLevel2UseClocks>("218.UseClocks", Tap(level, "Clock"), Riddle("UseClocks", ("_pendulumAnimator", Obj("Pendulum", room).AddComponent<Animator>()),
                 ("_openDoor", openDoor), ("_closedDoor", Obj("ClockDoorClosed", room))));
 
             // 3. The fan: the car on its track, the propeller, the smoking motor, then the fan blows.
@@ -103,23 +122,23 @@ namespace Host.Scenes
             propeller.enabled = false;
             var balloon = Obj("Balloon", room);
             var q219 = Pick(level, "219.FindCar", "ToyCar", InventoryObjectType.Level2Auto);
-            var q220 = level.Quest<GameLevel2PlacedAuto>("220.PlacedAuto", level.Use("CarTrack", InventoryObjectType.Level2Auto), ("_auto", car));
+            var q220 = level.Quest<GameLevel2PlacedAuto>("220.PlacedAuto", Use(level, "CarTrack", InventoryObjectType.Level2Auto), ("_auto", car));
             var q221 = Pick(level, "221.FindPropeller", "Propeller", InventoryObjectType.Level2FanPropeller);
-            var q222 = level.Quest<GameLevel2PlacePropeller>("222.PlacePropeller", level.Use("FanHub", InventoryObjectType.Level2FanPropeller), ("_propellerSprites", new List<Renderer> { propeller }));
-            var q223 = level.Quest<GameLevel2RepairFan>("223.RepairFan", level.Use("FanMotor", InventoryObjectType.Level2Screwdriver), ("_smoke", fanSmoke));
-            var q224 = level.Quest<GameLevel2SwitchOnFan>("224.SwitchOnFan", level.Tap("FanButton"), Riddle("SwitchOnFan", ("_onState", fanOn),
+            var q222 = level.Quest<GameLevel2PlacePropeller>("222.PlacePropeller", Use(level, "FanHub", InventoryObjectType.Level2FanPropeller), ("_propellerSprites", new List<Renderer> { propeller }));
+            var q223 = level.Quest<GameLevel2RepairFan>("223.RepairFan", Use(level, "FanMotor", InventoryObjectType.Level2Screwdriver), ("_smoke", fanSmoke));
+            var q224 = level.Quest<GameLevel2SwitchOnFan>("224.SwitchOnFan", Tap(level, "FanButton"), Riddle("SwitchOnFan", ("_onState", fanOn),
                 ("_fanButton", Obj("FanButtonLook", room, 0, -2.4f)), ("_ball", balloon)));
 
             // 4. The car brings the code; the code opens the safe; the chest in it holds the metal detector.
-            var code = level.Tap("SafeCode");
+            var code = Tap(level, "SafeCode");
             var q225 = level.Quest<GameLevel2PickUpCode>("225.PickUpCode", code, ("_inventoryObjectType", InventoryObjectType.Level2SafeCode), ("_auto", car),
                 ("_ballon", balloon), ("_ball", balloon), ("_code", code.gameObject), ("_codeWp", Obj("SafeCodeWp", room, 5, 1).transform),
                 ("_fanParticles", fanParticles), ("_wheels", wheels));
-            var chest = level.Quest<GameLevel2Chest>("227.Chest", level.Tap("Chest"), ("_objToHide", new List<tk2dSprite> { Sprite("ChestClosed", room) }),
+            var chest = level.Quest<GameLevel2Chest>("227.Chest", Tap(level, "Chest"), ("_objToHide", new List<tk2dSprite> { Sprite("ChestClosed", room) }),
                 ("_objToShow", new List<tk2dSprite> { Sprite("ChestOpen", room) }));
-            var safe = level.Quest<ContainerAnimObject>("226.Safe", level.Tap("SafeDoor"), ("_animator", Obj("SafeAnim", room).AddComponent<Animator>()),
+            var safe = level.Quest<ContainerAnimObject>("226.Safe", Tap(level, "SafeDoor"), ("_animator", Obj("SafeAnim", room).AddComponent<Animator>()),
                 ("_questObjects", new List<AbstractQuestObject> { chest }));
-            var q226 = level.Quest<GameLevel2CodeToSafe>("226.CodeToSafe", level.Use("SafeLock", InventoryObjectType.Level2SafeCode), Riddle("CodeToSafe",
+            var q226 = level.Quest<GameLevel2CodeToSafe>("226.CodeToSafe", Use(level, "SafeLock", InventoryObjectType.Level2SafeCode), Riddle("CodeToSafe",
                 ("_safeLock", Obj("SafeLockLook", room)), ("_safeAnimObj", safe)));
             var loot = Obj("ChestLoot", room);
             loot.SetActive(false);

@@ -7,6 +7,7 @@ using Com.Game;
 using Com.Game.Level3;
 using UnityEngine;
 using static Host.Build;
+using static Host.Scenes.GameLevel2Scene;
 
 namespace Host.Scenes
 {
@@ -55,7 +56,7 @@ namespace Host.Scenes
 
         private static PickUpObject Pick(QuestLevel level, string index, string name, InventoryObjectType type)
         {
-            return level.Quest<PickUpObject>(index, level.Tap(name), ("_inventoryObjectType", type));
+            return level.Quest<PickUpObject>(index, Tap(level, name), ("_inventoryObjectType", type));
         }
 
         private static List<tk2dSprite> Hidden(string name, Transform room)
@@ -73,17 +74,17 @@ namespace Host.Scenes
             // 1. The DVD player opens, takes the disk, and the remote turns the TV on.
             var q301 = level.Quest<GameLevel3StartCameraTransition>("301.StartCameraTransition", null, Riddle("Start"));
             var dvd = Obj("DvdTray", room, -2.2f, 0);
-            var q302 = level.Quest<GameLevel3TapDvd>("302.TapDvd", level.Tap("DvdPlayer"), Riddle("TapDvd"));
+            var q302 = level.Quest<GameLevel3TapDvd>("302.TapDvd", Tap(level, "DvdPlayer"), Riddle("TapDvd"));
             var q303 = Pick(level, "303.FindDisk", "Disk", InventoryObjectType.Level3DiskClear);
-            var q304 = level.Quest<GameLevel3OpenDVD>("304.OpenDVD", level.Tap("DvdButton"), ("_DVD", dvd));
-            var closedSlot = level.Use("DvdClosedSlot", InventoryObjectType.Level3DiskClear);
+            var q304 = level.Quest<GameLevel3OpenDVD>("304.OpenDVD", Tap(level, "DvdButton"), ("_DVD", dvd));
+            var closedSlot = Use(level, "DvdClosedSlot", InventoryObjectType.Level3DiskClear);
             closedSlot.IsNotUsed = true;
             closedSlot.gameObject.AddComponent<GameLevel3TryUseDisk>();
             var q305 = level.Quest<NotUsePanelPartQuestObject>("305.TryUseDisk", closedSlot, ("_playerBrokenQO", q304));
-            var q306 = level.Quest<GameLevel3DiskPlaced>("306.DiskPlaced", level.Use("DvdDiskSlot", InventoryObjectType.Level3DiskClear), ("_DVD", dvd),
+            var q306 = level.Quest<GameLevel3DiskPlaced>("306.DiskPlaced", Use(level, "DvdDiskSlot", InventoryObjectType.Level3DiskClear), ("_DVD", dvd),
                 ("_disk", Hidden("DvdDisk", room)[0]), ("_completeDvdState", q305));
             var q307 = Pick(level, "307.FindRemote", "Remote", InventoryObjectType.Level3TVRemote);
-            var q308 = level.Quest<GameLevel3TurnOnTV>("308.TurnOnTV", level.Use("TV", InventoryObjectType.Level3TVRemote), Riddle("TurnOnTV", ("_tvScreenSprites", Hidden("TvScreen", room))));
+            var q308 = level.Quest<GameLevel3TurnOnTV>("308.TurnOnTV", Use(level, "TV", InventoryObjectType.Level3TVRemote), Riddle("TurnOnTV", ("_tvScreenSprites", Hidden("TvScreen", room))));
 
             // 2. The memo picture on the TV shows the fruit; the box, the wire, the socket, the iron and the jar.
             var fruit = Sprite("MemoFruit", room, 3, -3);
@@ -92,16 +93,16 @@ namespace Host.Scenes
             bigFruit.SetAlpha(0);
             var q309 = level.Quest<GameLevel3MemoImage>("309.MemoImage", null, ("_fruitSprite", fruit), ("_questionMark", Text("MemoQuestion", room, "?")),
                 ("_puffsAnimPrefab", Engine.Asset(() => Obj("MemoPuff"))), ("_parent", room), ("_bigFruit", bigFruit.gameObject), ("_bigFruitSprite", bigFruit));
-            var q310 = level.Quest<GameLevel3OpenBox>("310.OpenBox", level.Tap("Box"), ("_toHide", new List<tk2dSprite> { Sprite("BoxClosed", room) }), ("_toShow", Hidden("BoxOpen", room)));
+            var q310 = level.Quest<GameLevel3OpenBox>("310.OpenBox", Tap(level, "Box"), ("_toHide", new List<tk2dSprite> { Sprite("BoxClosed", room) }), ("_toShow", Hidden("BoxOpen", room)));
             var q311 = Pick(level, "311.FindTape", "Tape", InventoryObjectType.Level3InsulatingTape);
             var mask = Obj("WireMask", room);
             mask.SetActive(false);
-            var q312 = level.Quest<GameLevel3RepairWire>("312.RepairWire", level.Use("Wire", InventoryObjectType.Level3InsulatingTape), Riddle("RepairWire",
+            var q312 = level.Quest<GameLevel3RepairWire>("312.RepairWire", Use(level, "Wire", InventoryObjectType.Level3InsulatingTape), Riddle("RepairWire",
                 ("_tape", Hidden("WireTape", room)[0]), ("_mask", mask)));
-            var q313 = level.Quest<GameLevel3PlacedSocket>("313.PlacedSocket", level.Tap("Plug"), ("_objToShow", Hidden("PlugIn", room)),
+            var q313 = level.Quest<GameLevel3PlacedSocket>("313.PlacedSocket", Tap(level, "Plug"), ("_objToShow", Hidden("PlugIn", room)),
                 ("_objToHide", new List<tk2dSprite> { Sprite("PlugOut", room) }), ("_mask", mask));
-            var q314 = level.Quest<GameLevel3TapIron>("314.TapIron", level.Tap("Iron"), ("_animator", Obj("IronAnim", room).AddComponent<Animator>()));
-            var q315 = level.Quest<GameLevel3OpenDrugs>("315.OpenDrugs", level.Tap("DrugsJar"), ("_drugsCap", Sprite("DrugsCap", room)));
+            var q314 = level.Quest<GameLevel3TapIron>("314.TapIron", Tap(level, "Iron"), ("_animator", Obj("IronAnim", room).AddComponent<Animator>()));
+            var q315 = level.Quest<GameLevel3OpenDrugs>("315.OpenDrugs", Tap(level, "DrugsJar"), ("_drugsCap", Sprite("DrugsCap", room)));
             var q316 = Pick(level, "316.FindMetalDetector", "MetalDetector", InventoryObjectType.Level3MetalDetector);
 
             // 3. The bolt hunt: the detector finds the hidden bolts; the first goes to the inventory, the others add to it.
@@ -122,34 +123,34 @@ namespace Host.Scenes
             }
             Set(bolts[0], "_riddleKey", "GameLevel3.Bolts");
             Set(bolts[0], "_tipKey", "GameLevel3.Bolts.Tip");
-            var q318 = level.Quest<GameLevel3BoltsPlaced>("318.BoltsPlaced", level.Use("CoverHoles", InventoryObjectType.Level3Bolts), ("_bolts", Hidden("CoverBolts", room)));
+            var q318 = level.Quest<GameLevel3BoltsPlaced>("318.BoltsPlaced", Use(level, "CoverHoles", InventoryObjectType.Level3Bolts), ("_bolts", Hidden("CoverBolts", room)));
             var q319 = Pick(level, "319.FindScrewdriver", "Screwdriver", InventoryObjectType.Level3Screwdriver);
-            var q320 = level.Quest<GameLevel3ScrewBolts>("320.ScrewBolts", level.Use("CoverScrews", InventoryObjectType.Level3Screwdriver), Riddle("ScrewBolts",
+            var q320 = level.Quest<GameLevel3ScrewBolts>("320.ScrewBolts", Use(level, "CoverScrews", InventoryObjectType.Level3Screwdriver), Riddle("ScrewBolts",
                 ("_cover", Obj("Cover", room)), ("_onCompleteCoverWp", Obj("CoverWp", room, 1, 0).transform), ("_bolts", new List<Transform> { Obj("CoverBolt", room).transform })));
 
             // 4. The camera gets its battery and the flash drive, which fills and goes to the photo frame with its battery.
             var q321 = Pick(level, "321.FindCameraBattery", "CameraBattery", InventoryObjectType.Level3CameraBattery);
-            var q322 = level.Quest<GameLevel3PlacedCameraBattery>("322.PlacedCameraBattery", level.Use("Camera", InventoryObjectType.Level3CameraBattery), Riddle("PlacedCameraBattery",
+            var q322 = level.Quest<GameLevel3PlacedCameraBattery>("322.PlacedCameraBattery", Use(level, "Camera", InventoryObjectType.Level3CameraBattery), Riddle("PlacedCameraBattery",
                 ("_lowBattery", Sprite("CameraLowBattery", room)), ("_fullBattery", Hidden("CameraFullBattery", room)[0])));
             var q323 = Pick(level, "323.FindFlashDrive", "FlashDrive", InventoryObjectType.Level3FlashDrive);
             var progress = Obj("FlashProgressPopup", room);
-            var q325 = level.Quest<GameLevel3PickUpFullFlash>("325.PickUpFullFlash", level.Tap("CameraFlashDrive"), ("_inventoryObjectType", InventoryObjectType.Level3FlashDriveFull),
+            var q325 = level.Quest<GameLevel3PickUpFullFlash>("325.PickUpFullFlash", Tap(level, "CameraFlashDrive"), ("_inventoryObjectType", InventoryObjectType.Level3FlashDriveFull),
                 ("_flashLamp", Sprite("CameraFlashLamp", room)), ("_popup", progress), ("_progressBar", progress.AddComponent<tk2dUIProgressBar>()),
                 ("_popupFrames", Obj("FlashProgressFrames", progress.transform)));
             progress.SetActive(false);
-            var q324 = level.Quest<GameLevel3PlacedFlashDriveToCamera>("324.PlacedFlashDriveToCamera", level.Use("CameraSlot", InventoryObjectType.Level3FlashDrive),
+            var q324 = level.Quest<GameLevel3PlacedFlashDriveToCamera>("324.PlacedFlashDriveToCamera", Use(level, "CameraSlot", InventoryObjectType.Level3FlashDrive),
                 ("_flashDriveSprites", Hidden("CameraFlashDriveLook", room)), ("_pickUppedFlash", q325));
             var q326 = Pick(level, "326.FindPhotoFrameBattery", "PhotoFrameBattery", InventoryObjectType.Level3PhotoFrameBattery);
             var code = Hidden("PhotoFrameCode", room)[0];
-            var q327 = level.Quest<GameLevel3PlacedFlashDriveToPhotoFrame>("327.PlacedFlashDriveToPhotoFrame", level.Use("PhotoFrameSlot", InventoryObjectType.Level3FlashDriveFull),
+            var q327 = level.Quest<GameLevel3PlacedFlashDriveToPhotoFrame>("327.PlacedFlashDriveToPhotoFrame", Use(level, "PhotoFrameSlot", InventoryObjectType.Level3FlashDriveFull),
                 ("_flashDriveSprites", Hidden("PhotoFrameFlashDrive", room)), ("_codeImage", code));
-            var q328 = level.Quest<GameLevel3PlacedPhotoFrameBattery>("328.PlacedPhotoFrameBattery", level.Use("PhotoFrame", InventoryObjectType.Level3PhotoFrameBattery),
+            var q328 = level.Quest<GameLevel3PlacedPhotoFrameBattery>("328.PlacedPhotoFrameBattery", Use(level, "PhotoFrame", InventoryObjectType.Level3PhotoFrameBattery),
                 ("_flashDrive", q327), ("_batteryImage", Hidden("PhotoFrameBatteryLook", room)[0]), ("_codeImage", code));
             Set(q327, "_battery", q328);
 
             // 5. The puzzle box opens to the code; swiping the pieces away frees the chip.
-            var q329 = level.Quest<GamePopupQuestObject>("329.Puzzle", level.Tap("PuzzleBox"), Riddle("Puzzle", ("_popupId", PopupId.GameLevel3Puzzle)));
-            var q330 = level.Quest<GameLevel3PickUpChip>("330.PickUpChip", level.Tap("Chip"), Riddle("PickUpChip", ("_inventoryObjectType", InventoryObjectType.Level3Chip)));
+            var q329 = level.Quest<GamePopupQuestObject>("329.Puzzle", Tap(level, "PuzzleBox"), Riddle("Puzzle", ("_popupId", PopupId.GameLevel3Puzzle)));
+            var q330 = level.Quest<GameLevel3PickUpChip>("330.PickUpChip", Tap(level, "Chip"), Riddle("PickUpChip", ("_inventoryObjectType", InventoryObjectType.Level3Chip)));
 
             var main = level.Sequence("Level3", q301, q302, q303, level.Group("304.DvdGroup", new AbstractQuestObject[] { q304, q305 }, new AbstractQuestObject[] { q304 }),
                 q306, q307, q308, q309, q310, q311, q312, q313, q314, q315, q316, level.Group("317.BoltsGroup", bolts.ToArray(), bolts.ToArray()), q318, q319, q320,

@@ -48,12 +48,12 @@ namespace Host.Scenes
 
             var levels = Obj("Levels", pages.transform, PageWidth, 0);
             var items = new Dictionary<GameLevelId, MenuItemController>();
-            Tile(items, levels.transform, GameLevelId.GameWFF1, -6, 2);
-            Tile(items, levels.transform, GameLevelId.GameWFF2, 0, 2, GameLevelId.GameWFF1);
-            Tile(items, levels.transform, GameLevelId.GameWFF3, 6, 2, GameLevelId.GameWFF1, GameLevelId.GameWFF2);
-            Tile(items, levels.transform, GameLevelId.GameLevel1, -6, -2);
-            Tile(items, levels.transform, GameLevelId.GameLevel2, 0, -2, GameLevelId.GameLevel1);
-            Tile(items, levels.transform, GameLevelId.GameLevel3, 6, -2, GameLevelId.GameLevel1, GameLevelId.GameLevel2);
+            Tile(items, levels.transform, GameLevelId.GameWFF1, -6, 2, false);
+            Tile(items, levels.transform, GameLevelId.GameWFF2, 0, 2, false, GameLevelId.GameWFF1);
+            Tile(items, levels.transform, GameLevelId.GameWFF3, 6, 2, false, GameLevelId.GameWFF1, GameLevelId.GameWFF2);
+            Tile(items, levels.transform, GameLevelId.GameLevel1, -6, -2, true);
+            Tile(items, levels.transform, GameLevelId.GameLevel2, 0, -2, true, GameLevelId.GameLevel1);
+            Tile(items, levels.transform, GameLevelId.GameLevel3, 6, -2, true, GameLevelId.GameLevel1, GameLevelId.GameLevel2);
             var achievements = Obj("GoToAchivementsButton", pages.transform, PageWidth - 8, -4.5f);
             Collider(achievements);
             Add<MenuChooseLevelGoToAchivementsButton>(achievements, ("_scrollController", scroll));
@@ -68,8 +68,8 @@ namespace Host.Scenes
                 ("_levelPreviews", new List<Transform> { levels.transform, preview }));
         }
 
-        /// <summary>One level tile: the view's state objects and price offer, the controller and its dependencies.</summary>
-        private static void Tile(Dictionary<GameLevelId, MenuItemController> items, Transform parent, GameLevelId id, float x, float y, params GameLevelId[] dependencies)
+        /// <summary>One level tile: the view's state objects (a quest level's Continue has a restart button), price offer, the controller and its dependencies.</summary>
+        private static void Tile(Dictionary<GameLevelId, MenuItemController> items, Transform parent, GameLevelId id, float x, float y, bool restartButton, params GameLevelId[] dependencies)
         {
             var tile = Obj("Level_" + id, parent, x, y);
             Collider(tile, 3, 2);
@@ -82,9 +82,12 @@ namespace Host.Scenes
                 Set(itemState, "_state", state);
                 states.Add(itemState);
             }
-            var restart = Obj(id + "_Restart", states[2].StateObjects[0].transform, 1.2f, 0.7f, -0.5f);
-            Collider(restart, 0.5f, 0.5f);
-            OnTap(restart, tile, "OnBtnRestartClick");
+            if (restartButton)
+            {
+                var restart = Obj(id + "_Restart", states[2].StateObjects[0].transform, 1.2f, 0.7f, -0.5f);
+                Collider(restart, 0.5f, 0.5f);
+                OnTap(restart, tile, "OnBtnRestartClick");
+            }
 
             var offer = Obj(id + "_Offer", tile.transform, 0, 0, -0.5f);
             Collider(offer, 3, 2);

@@ -20,6 +20,7 @@ using Com;
 using Com.Game;
 using Com.Popups.Tips;
 using Com.Services.Advertisment;
+using Com.Services.Advertisment.Additional;
 using Com.Services.Statistics.Modules;
 using Newtonsoft.Json;
 using UnityEngine;
@@ -70,6 +71,7 @@ namespace Host.Scenes
             var level = new QuestLevel();
             Obj("SerializationController").AddComponent<GameSceneSerializationController>();
             Obj("LevelStatistic").AddComponent<GameLevelStatistic>();
+            Obj("ShowAd").AddComponent<GameShowAd>();
 
             var camera = Camera();
             var worldCamera = camera.gameObject.AddComponent<GameQuestCamera>();

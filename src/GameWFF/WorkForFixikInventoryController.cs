@@ -30,13 +30,13 @@ namespace Com.GameWFF
         {
             PomogatorAnim();
             
+            // The panel spawns the object and assigns its waypoint before it is added to the list.
+            _inventory.Add((_panel as WorkForFixikInventoryPanel).AddObject(breakingInnerStep));
+
             if (Instance._panel.IsShowed)
             {
                 Instance.MovePomogatorToPos();
             }
-
-            // The panel spawns the object and assigns its waypoint before it is added to the list.
-            _inventory.Add((_panel as WorkForFixikInventoryPanel).AddObject(breakingInnerStep));
         }
 
         public void RemoveFromInventory(WorkForFixikBreakingInnerStep breakingInnerStep)

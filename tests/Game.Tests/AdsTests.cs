@@ -1,10 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Com;
+using Com.Game;
 using Com.GUISystem.MenuChooseAndroid;
 using Com.Popups.Tips;
 using Com.Services.Advertisment;
+using Com.Services.Advertisment.Additional;
 using Com.Services.InApp;
 using Host;
 using UnityEngine;
@@ -20,6 +23,7 @@ namespace Game.Tests
 
         private static readonly FieldInfo AdShowedCnt = typeof(MenuItemController).GetField("_adShowedCnt", BindingFlags.NonPublic | BindingFlags.Static);
 
+        /// <summary>The continue counter is static: every test starts it at its first count.</summary>
         public AdsTests()
         {
             AdShowedCnt.SetValue(null, 0);
@@ -46,6 +50,13 @@ namespace Game.Tests
             Run("tap BackButton");
             Run("wait 3");
         }
+
+        private static readonly string[] Level1Steps =
+        {
+            "wait 10", "tap Flashlight", "wait 2", "tap Switch", "wait 5", "tap SwitchBox", "wait 5", "tap NewBulb", "wait 3",
+            "tap InventoryButton", "wait 1", "drag Level1Lamp(Clone) LampSocket", "wait 2", "swipe 100 540 1800 540", "swipe 100 540 1800 540",
+            "wait 3", "tap Switch", "wait 2", "tap Flashlight", "wait 2",
+        };
 
         private static bool PopupOpen => CommonPopupsManager.ActivePopupWindow != null;
 
@@ -108,6 +119,23 @@ namespace Game.Tests
             Assert.Equal(0f, AudioListener.volume);
             Run("wait 1");
             Assert.Equal(1f, AudioListener.volume);
+        }
+
+        [Fact]
+        public void EveryTenthCompletedQuestStepShowsAnInterstitial()
+        {
+            Start("GameLevel1");
+            int completed = 0;
+            Action<AbstractQuestObject> count = o => completed++;
+            AbstractQuestObject.OnComplete += count;
+            MinutePassed();
+            foreach (var command in Level1Steps)
+            {
+                Run(command);
+                Assert.Equal(completed < 10 ? 0 : 1, _shown.Count(a => a == AdType.Interstitial));
+            }
+            AbstractQuestObject.OnComplete -= count;
+            Assert.InRange(completed, 10, 19);
         }
 
         [Fact]

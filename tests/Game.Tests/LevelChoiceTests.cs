@@ -105,8 +105,7 @@ namespace Game.Tests
             Load(Menu);
             Run("tap Level_GameWFF2");
             Assert.Equal("500", Text("GameWFF2_Price"));
-            Run("tap GameWFF2_Offer");
-            Run("wait 2");
+            Assert.Contains("[billing]", Output("tap GameWFF2_Offer") + Output("wait 2"));
             Assert.Equal(GameLevelState.Locked, Level(GameLevelId.GameWFF2).LevelState);
             Assert.Equal(0, PremiumCurrencyController.Instance.CurrencyCount);
             Assert.True(CommonPopupsManager.ActivePopupWindow == null);

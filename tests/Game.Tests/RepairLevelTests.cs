@@ -77,12 +77,12 @@ namespace Game.Tests
             Assert.Equal(new[] { 0f, 1f }, checks.Select(a => a.color.a));
 
             PickUp("Screwdriver", "Spring", FlashLightPart);
-            Use("Screwdriver", "Carousel");
+            Use(FlashLightPart, "FlashLight");
             Assert.Equal(5, Screws);
             Assert.Equal(1, AchievementDictionary.GetAchivement(AchievementId.FixikRank1).ActionsCount);
+            Use("Screwdriver", "Carousel");
             Use("Screwdriver", "Casket");
             Use("Spring", "Casket");
-            Use(FlashLightPart, "FlashLight");
             Assert.Equal("100%", Progress);
             Assert.Equal(3, AchievementDictionary.GetAchivement(AchievementId.FixikRank4).ActionsCount);
             Assert.Contains("event game / complete / fixijob1 / 0", GoogleAnalyticsV4.Hits);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using Com.Services.InApp;
 using UnityEngine;
 using Xunit;
 
@@ -53,16 +54,6 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void Scratch14()
-        {
-            Load("GameLevel1");
-            var o = Output("wait 10", "look", "tap Flashlight", "wait 2", "tap Switch", "wait 5");
-            Load("GameLevel1WFF");
-            o += Output("wait 3");
-            File.WriteAllText("/tmp/h14-scratch.txt", o + string.Join("\n", GoogleAnalyticsV4.Hits));
-        }
-
-        [Fact]
         public void J24_SessionAtStartAndAfterALongPauseFirstStartOnce()
         {
             Load("Logo");
@@ -73,6 +64,24 @@ namespace Game.Tests
             Assert.Equal(2, Count("session start"));
             Run("pause 31");
             Assert.Equal(3, Count("session start"));
+        }
+
+        [Fact]
+        public void QuestStepTimingsRepairLevelStartsAndPurchasesAreSent()
+        {
+            Load("GameLevel1");
+            Run("wait 10");
+            Run("tap Flashlight");
+            Assert.Matches(@"^timing Quest Objects Action / 10\d{3} ms / GameLevel1 / 101\.Flashligth$", GoogleAnalyticsV4.Hits.Last());
+
+            Load("GameLevel1WFF");
+            Assert.Equal("event game / start / fixijob1 / 0", GoogleAnalyticsV4.Hits.Last());
+
+            AndroidInAppPurchaseManager.RecordTestPurchase(InAppDictionary.GetInAppIdByEnum(ProductType.ScrewPack1));
+            Run("wait 0.2");
+            Run("press 1");
+            Assert.Equal("event InApp / Purchase_ScrewPack1 / Store / 0", GoogleAnalyticsV4.Hits.Last());
+            AndroidInAppPurchaseManager.Client.Inventory.Purchases.Clear();
         }
 
         [Fact]

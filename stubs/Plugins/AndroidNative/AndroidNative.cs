@@ -60,7 +60,7 @@ public class AndroidInAppPurchaseManager
 
     public void Purchase(string sku)
     {
-        Console.WriteLine("[billing] " + sku + ": not paid");
+        Console.WriteLine("[billing] purchase not paid");
         Later(() => ActionProductPurchased?.Invoke(new BillingResult(false, new GooglePurchaseTemplate { SKU = sku, State = GooglePurchaseState.Canceled })));
     }
 
