@@ -123,7 +123,7 @@ namespace Host.Scenes
             var slots = new List<InventoryWp>();
             for (int i = 0; i < Slots; i++)
             {
-                slots.Add(new InventoryWp(Obj("Slot" + i, panel.transform, -8.5f + 1.5f * i).transform));
+                slots.Add(new InventoryWp(Obj("Slot" + i, panel.transform, -6f + 1.5f * i).transform));
             }
             var parts = Enum.GetValues(typeof(InventoryObjectType)).Cast<InventoryObjectType>()
                 .Select(a => new InventoryPanelPartData { InventoryObject = a, PanelPartResourcesPath = PartsPath + a });
@@ -131,7 +131,7 @@ namespace Host.Scenes
                 ("_inctrumentsWPs", slots),
                 ("_sprites", new List<tk2dSprite> { Sprite("PanelBg", panel.transform, 0, -0.5f) }),
                 ("_panelPartsConfig", new TextAsset(JsonConvert.SerializeObject(parts))));
-            var pomogator = Obj("InventoryButton", inventory.transform, -8.5f, -4.5f);
+            var pomogator = Obj("InventoryButton", inventory.transform, -6f, -4.5f);
             Collider(pomogator);
             pomogator.AddComponent<InventoryOpenButton>();
             Sprite("PomogatorSprite", pomogator.transform);

@@ -62,15 +62,8 @@ namespace Game.Tests
                         Run("tap InventoryButton");
                         Run("wait 1");
                     }
-                    // A part dragged from the panel's edge scrolls the room under the target: the player drags it again.
-                    var room = Find<Transform>("Room").position;
                     Run("drag " + line[1] + "(Clone) " + line[2]);
                     Run("wait 1");
-                    if (Find<Transform>("Room").position != room)
-                    {
-                        Run("drag " + line[1] + "(Clone) " + line[2]);
-                        Run("wait 1");
-                    }
                 }
                 else
                 {
