@@ -128,6 +128,10 @@ namespace Host
         {
             var collider = go.GetComponent<Collider>();
             var world = collider != null ? collider.bounds.center : go.transform.position;
+            if (Camera.main == null)
+            {
+                throw new ArgumentException("no camera is on");
+            }
             return Camera.main.WorldToScreenPoint(world);
         }
 
