@@ -33,16 +33,6 @@ namespace Game.Tests
 
         private static void Screws(int amount) => PremiumCurrencyController.Instance.AddCurrency(amount);
 
-        private static string Output(string command)
-        {
-            var output = new StringWriter();
-            var console = Console.Out;
-            Console.SetOut(output);
-            try { Run(command); }
-            finally { Console.SetOut(console); }
-            return output.ToString();
-        }
-
         /// <summary>Runs a command and tells whether it began to load the scene (it may have no builder yet).</summary>
         private static bool Loads(string command, string scene)
             => Regex.IsMatch(Output(command), @"(\[scene\] |Scene ')" + scene + @"\b");

@@ -12,22 +12,6 @@ namespace Game.Tests
 {
     public class MainMenuTests : World
     {
-        /// <summary>What the game prints while the action runs.</summary>
-        private static string Output(Action action)
-        {
-            var old = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                action();
-            }
-            finally
-            {
-                Console.SetOut(old);
-            }
-            return output.ToString().Replace("\r", "");
-        }
 
         private static AudioSource Playing(string clip)
             => Engine.ActiveObjects().SelectMany(g => g.GetComponents<AudioSource>()).FirstOrDefault(a => a.isPlaying && a.clip.name == clip);
@@ -52,7 +36,7 @@ namespace Game.Tests
 
             Run("tap AuthorsButton");
             Run("wait 1");
-            Assert.Contains("[url] https://studio.example/", Output(() => Run("tap AuthorsSiteButton")));
+            Assert.Contains("[url] https://studio.example/", Output("tap AuthorsSiteButton"));
             Run("tap AuthorsCloseButton");
             Run("wait 1.5");
             Run("tap AnotherAppsButton");
@@ -74,7 +58,7 @@ namespace Game.Tests
         public void J25_MusicSwitchedOffStaysOffAfterARestart()
         {
             Load("Logo");
-            Assert.Contains("[sound] Music.Menu\n", Output(() => Run("wait 4")));
+            Assert.Contains("[sound] Music.Menu\n", Output("wait 4"));
             Run("tap SettingsButton");
             Run("wait 1");
             Run("tap MusicSwitch");
@@ -84,7 +68,7 @@ namespace Game.Tests
             Run("wait 1.5");
 
             Load("Logo");
-            Assert.Contains("[sound] Music.Menu (silent)", Output(() => Run("wait 4")));
+            Assert.Contains("[sound] Music.Menu (silent)", Output("wait 4"));
             Run("tap SettingsButton");
             Run("wait 1");
             Assert.Null(GameObject.Find("MusicOn"));

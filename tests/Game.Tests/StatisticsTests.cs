@@ -16,22 +16,6 @@ namespace Game.Tests
             GoogleAnalyticsV4.Hits.Clear();
         }
 
-        /// <summary>What the game prints while the commands run.</summary>
-        private static string Output(params string[] commands)
-        {
-            var old = Console.Out;
-            var output = new StringWriter();
-            Console.SetOut(output);
-            try
-            {
-                Array.ForEach(commands, Run);
-            }
-            finally
-            {
-                Console.SetOut(old);
-            }
-            return output.ToString();
-        }
 
         /// <summary>Starts the game n times with the same data folder; whether the rate dialog is open then.</summary>
         private static bool Starts(int n)

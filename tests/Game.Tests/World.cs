@@ -25,6 +25,26 @@ namespace Game.Tests
 
         protected static string Scene => SceneManager.GetActiveScene().name;
 
+        /// <summary>What the game prints while the action runs.</summary>
+        protected static string Output(Action action)
+        {
+            var old = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(old);
+            }
+            return output.ToString().Replace("\r", "");
+        }
+
+        /// <summary>What the game prints while the commands run.</summary>
+        protected static string Output(params string[] commands) => Output(() => Array.ForEach(commands, Run));
+
         protected static T Find<T>(string name) where T : Component
             => Engine.ActiveObjects().First(g => g.name == name).GetComponent<T>();
 
