@@ -87,9 +87,10 @@ namespace Host.Scenes
             var q103 = level.Quest<QuestObjectSwitherBroken>("103.SwitherBroken", level.Tap("SwitchBox"));
             var q104 = level.Quest<QuestObjectLamp>("104.Lamp", level.Tap("NewBulb"), Join(Riddle("Lamp"),
                 ("_inventoryObjectType", InventoryObjectType.Level1Lamp), ("_lampCircuit", lampCircuit)));
-            var q105 = level.Quest<QuestObjectPomogator>("105.Pomogator", null, Join(Riddle("Pomogator"), ("_lampCircuit", lampCircuit)));
-            var q107 = level.Quest<QuestObjectLightbulbToLamp>("107.LightbulbToLamp", null, Join(Riddle("LightbulbToLamp"), ("_lampCircuit", lampCircuit), ("_lamp", lamp)));
-            var q106 = level.Quest<GamePopupQuestObject>("106.LampMiniGame", level.Use("LampSocket", InventoryObjectType.Level1Lamp, true),
+            var q105 = level.Quest<QuestObjectPomogator>("105.Pomogator", QuestLevel.StarSpot(level.Inventory.transform.Find("InventoryButton")), Join(Riddle("Pomogator"), ("_lampCircuit", lampCircuit)));
+            var lampSocket = level.Use("LampSocket", InventoryObjectType.Level1Lamp, true);
+            var q107 = level.Quest<QuestObjectLightbulbToLamp>("107.LightbulbToLamp", QuestLevel.StarSpot(lampSocket.transform), Join(Riddle("LightbulbToLamp"), ("_lampCircuit", lampCircuit), ("_lamp", lamp)));
+            var q106 = level.Quest<GamePopupQuestObject>("106.LampMiniGame", lampSocket,
                 ("_popupId", PopupId.GameLevel1MiniGameLamp), ("_drawer", new List<AbstractQuestObject> { q107 }));
             var q108 = level.Quest<QuestObjectSwither>("108.Swither", theSwitch, light);
             var q109 = level.Quest<QuestObjectFlashligthOff>("109.FlashligthOff", flashlight, Join(Riddle("FlashlightOff"), light));

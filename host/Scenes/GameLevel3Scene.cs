@@ -80,7 +80,7 @@ namespace Host.Scenes
             var closedSlot = Use(level, "DvdClosedSlot", InventoryObjectType.Level3DiskClear);
             closedSlot.IsNotUsed = true;
             closedSlot.gameObject.AddComponent<GameLevel3TryUseDisk>();
-            var q305 = level.Quest<NotUsePanelPartQuestObject>("305.TryUseDisk", closedSlot, ("_playerBrokenQO", q304));
+            var q305 = level.Quest<NotUsePanelPartQuestObject>("305.TryUseDisk", closedSlot, Riddle("TryUseDisk", ("_playerBrokenQO", q304)));
             var q306 = level.Quest<GameLevel3DiskPlaced>("306.DiskPlaced", Use(level, "DvdDiskSlot", InventoryObjectType.Level3DiskClear), ("_DVD", dvd),
                 ("_disk", Hidden("DvdDisk", room)[0]), ("_completeDvdState", q305));
             var q307 = Pick(level, "307.FindRemote", "Remote", InventoryObjectType.Level3TVRemote);

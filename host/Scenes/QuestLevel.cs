@@ -8,6 +8,7 @@
 //   var seq = level.Sequence("Main", step, ...);           // the steps report to it; level.Group(name, onStart, forComplete)
 //   QuestLevel.Activate(seq, step);                          // the states that the scene holds active at the start
 //   level.GuideSequence(step, ...); level.HelpButtonWaitsFor(step); QuestLevel.Reports(obj, container);
+//   QuestLevel.StarSpot(transform) for a guide step with no scene object;
 //   level.AddObject<T>("DoorLook", fields) (Id = name); QuestLevel.RegisterPart(type, builder) for a part of its own kind
 //   (QuestLevel.PanelPart(type, ...) builds the default one: a PanelPartInstrument at Game/PanelParts/<type>).
 // GUI objects lie at z = -1 on the screen's edges (buttons at y = 4.5, the panel at y = -4.5): keep scene objects
@@ -112,10 +113,6 @@ namespace Host.Scenes
             var repeat = Obj("RepeatRiddleButton", gui, -8.5f, 4.5f);
             Collider(repeat);
             Add<RepeatRiddleButton>(repeat, ("_sprites", new List<tk2dSprite> { Sprite("RepeatRiddleSprite", repeat.transform) }));
-            var help = Obj("HelpButton", gui, 8.5f, 4.5f);
-            Collider(help);
-            level.HelpButton = Add<GameLevelHelpButton>(help, ("_popupId", PopupId.CommonTips),
-                ("_sprites", new List<tk2dSprite> { Sprite("HelpSprite", help.transform) }));
             CommonPrefabs.ScrewsCounter(gui, 6, 4.5f);
 
             var inventory = Obj("Inventory", gui);
@@ -151,6 +148,12 @@ namespace Host.Scenes
                 ("_questGuidManager", level.Guide),
                 ("_tipsController", tips),
                 ("_tutorHandController", tutor));
+
+            // After the manager, so that it starts once the manager's Start has loaded the level's save.
+            var help = Obj("HelpButton", gui, 8.5f, 4.5f);
+            Collider(help);
+            level.HelpButton = Add<GameLevelHelpButton>(help, ("_popupId", PopupId.CommonTips),
+                ("_sprites", new List<tk2dSprite> { Sprite("HelpSprite", help.transform) }));
             return level;
         }
 
@@ -195,6 +198,14 @@ namespace Host.Scenes
         {
             return Scene<UsePanelPartSceneObject>(name, x, y, ("_panelPartToUse", part), ("IsOpenGamePopup", isOpenGamePopup),
                 ("_panelPartWp", Room));
+        }
+
+        /// <summary>What a guide step with nothing to tap shows its hint star at: no collider, so no tap reaches it.</summary>
+        public static TapSceneObject StarSpot(Transform at)
+        {
+            var spot = Obj(at.name + "StarSpot", at).AddComponent<TapSceneObject>();
+            spot.TutorHandWp = spot.transform;
+            return spot;
         }
 
         /// <summary>An add object (its look is saved by Id = name).</summary>

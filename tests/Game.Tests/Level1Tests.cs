@@ -119,7 +119,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J14_TutorHandRiddleHelpTipsCooldownAdAndHintStar()
+        public void J14_TutorHandRiddleHelpAfterAContinueTipsCooldownAdAndHintStar()
         {
             StartLevel(GameLevelsDifficulty.normal);
             Run("wait 10");
@@ -128,6 +128,8 @@ namespace Game.Tests
             Assert.False(Find<Collider>("HelpButton").enabled);
 
             Play(Lights.Skip(1).ToArray(), Screwdriver, Phone);
+            Load("Logo");
+            ContinueLevel();
             Run("tap RepeatRiddleButton");
             Run("wait 0.5");
             Assert.Equal("The drawer is locked with a code.", Guide);
@@ -158,7 +160,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J15_PickUpPanelHelperWrongPartAndMiniGameWithoutResult()
+        public void J15_PickUpPanelHelperWithItsHintStarWrongPartAndMiniGameWithoutResult()
         {
             StartLevel(GameLevelsDifficulty.ligth);
             Play(Lights.Take(8).ToArray());
@@ -166,6 +168,9 @@ namespace Game.Tests
             Run("wait 2.5");
             Assert.True(InInventory(InventoryObjectType.Level1Lamp));
             Assert.Equal(Find<Transform>("Slot0"), Find<Transform>("Level1Lamp(Clone)").parent);
+            Run("wait 31");
+            Assert.True(Find<tk2dSprite>("HintStar").color.a > 0);
+            Assert.Equal(Find<Transform>("InventoryButton").position.x, Find<Transform>("HintStar").position.x);
 
             Run("tap InventoryButton");
             Run("wait 1");
