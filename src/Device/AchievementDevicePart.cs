@@ -120,6 +120,8 @@ namespace Com.Device
 
 		protected override void ButtonAction()
 		{
+			// A tap while a popup is open or closing opens none and changes nothing.
+			if (CommonPopupsManager.ActivePopupWindow != null) return;
 			// open popup
             CommonPopupsManager.OnHide += PopupClosed;
             

@@ -68,7 +68,7 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void J18_EarnedAchievementIsCollectedOnceInTheDeviceScene()
+        public void J18_EarnedAchievementIsCollectedOnceInTheDeviceSceneWhateverTheTapsWhileItsPopupMoves()
         {
             Load("MenuChooseLevelAndroid");
             Assert.Empty(Find<Animator>("DeviceSceneButton").Triggers);
@@ -82,12 +82,15 @@ namespace Game.Tests
             Assert.Equal(0, Find<tk2dSprite>("AchievementGameLevel1CompleteBg").spriteId);
 
             Run("tap AchievementGameLevel1Complete");
-            Run("wait 1");
+            Run("wait 0.5");
+            Run("tap AchievementGameLevel1Complete");
+            Run("wait 0.5");
             Assert.Equal("300", Find<tk2dTextMesh>("AchievementReward").text);
             Assert.Equal("First repair", Find<tk2dTextMesh>("AchievementTitle").text);
             Assert.Equal("Collect", Find<tk2dTextMesh>("AchievementCollectLabel").text);
             Assert.NotNull(GameObject.Find("GameLevel1Complete(Clone)"));
             Run("tap AchievementCollect");
+            Run("tap AchievementGameLevel1Complete");
             Run("wait 1.2");
             Assert.Equal(300, Screws);
             Assert.NotNull(GameObject.Find("CurrencyReceived(Clone)"));
@@ -128,6 +131,7 @@ namespace Game.Tests
             Run("tap AchievementGameLevel2Complete");
             Run("wait 1");
             Run("tap AchievementCollect");
+            Run("tap AchievementGameLevel1Complete");
             Run("wait 1.2");
             Run("tap AchievementGameLevel2Complete");
             Run("wait 1");
