@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Threading;
+using Com.GameWFF;
 using Host.Scenes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -111,6 +112,13 @@ namespace Host
             var texts = Engine.ActiveObjects().SelectMany(g => g.GetComponents<tk2dTextMesh>())
                 .Where(t => t.color.a > 0 && !string.IsNullOrEmpty(t.text)).Select(t => t.name + ": " + t.text).ToList();
             Console.WriteLine("texts: " + (texts.Count == 0 ? "(none)" : string.Join(" | ", texts)));
+            // A repair item's open info bubble: the parts that the game put into it, in order, done where its check mark shows.
+            foreach (var bubble in Engine.ActiveObjects().Select(g => g.GetComponent<BrokenItemInfoBuble>()).Where(b => b != null))
+            {
+                var parts = bubble.GetComponentsInChildren<WorkForFixikInventoryObject>().Select(p => p.name.Replace("(Clone)", "")
+                    + (p.GetComponentsInChildren<tk2dSprite>().Any(a => a.tag == "CheckMark" && a.color.a > 0) ? " (done)" : ""));
+                Console.WriteLine("bubble " + bubble.transform.parent.name + ": " + string.Join(", ", parts));
+            }
         }
 
         public static GameObject Find(string name)
