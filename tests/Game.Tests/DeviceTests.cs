@@ -131,7 +131,6 @@ namespace Game.Tests
             Run("tap AchievementGameLevel2Complete");
             Run("wait 1");
             Run("tap AchievementCollect");
-            Run("tap AchievementGameLevel1Complete");
             Run("wait 1.2");
             Run("tap AchievementGameLevel2Complete");
             Run("wait 1");
