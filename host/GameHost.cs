@@ -43,6 +43,8 @@ namespace Host
                 LogoScene.Services();
             }
             SceneManager.LoadScene(scene);
+            // As the player does at launch: a resume after Awake, before Start.
+            Engine.SendToAll("OnApplicationPause", false);
             Engine.Step();
         }
 

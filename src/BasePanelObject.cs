@@ -36,10 +36,13 @@ namespace Com
 		    DragEnabled = false;
 	    }
 
+	    protected virtual void OnEnable() {
+		    _sprites = GetComponentsInChildren<tk2dSprite>().Where(a => a.tag != "CheckMark").ToList();
+	    }
+
 	    protected override void OnDisable() {
 		    base.OnDisable();
-		    // The sprite list is collected only in Awake, so after a disable it stays empty and
-		    // later show or hide calls fade nothing.
+		    // Emptied while disabled; OnEnable collects the sprites again.
 		    _sprites.Clear();
 	    }
 

@@ -41,8 +41,9 @@ namespace Com
 			transform.localPosition = _startPos;
 			LeanTween.moveLocal(gameObject, _showPos, _showTime).setEase(LeanTweenType.easeInOutExpo).setOnComplete(CompleteShow);
 			_closeDelay = closeDelay;
-		    // Reset here so that a reshown popup cannot be closed mid-slide.
+		    // Reset here, with any pending enable, so that a reshown popup cannot be closed mid-slide.
 		    _enableToClose = false;
+		    CancelInvoke("SetCloseEnabled");
 		}
 
 		protected virtual void CompleteShow()

@@ -132,16 +132,18 @@ namespace Com
                 yield break;
             }
 
-            _aciveBlock.BlockElements.ForEach(a =>
+            // Switched before the wait, so a second tap meanwhile sees the new block.
+            var hiddenBlock = _aciveBlock;
+            _aciveBlock = _blocks[id];
+            hiddenBlock.BlockElements.ForEach(a =>
             {
                 LeanTween.scale(a, Vector3.zero, 0.2f);
             });
 
             // Waits for the 0.2s shrink before switching blocks.
             yield return new WaitForSeconds(0.2f);
-            _aciveBlock.Block.SetActive(false);
+            hiddenBlock.Block.SetActive(false);
 
-            _aciveBlock = _blocks[id];
             _aciveBlock.Block.SetActive(true);
 
             _aciveBlock.BlockElements.ForEach(a =>

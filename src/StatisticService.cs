@@ -7,7 +7,8 @@ public class StatisticService : Com.SingletonMonoBehaviour<StatisticService>
     [SerializeField]
     private GoogleAnalyticsV4 componentAnalitycs;
 
-    DateTime timeOfPauseStarted;
+    // A resume with no pause before it (the one at launch) counts from now and starts no session.
+    DateTime timeOfPauseStarted = DateTime.Now;
 
     private void Start()
     {

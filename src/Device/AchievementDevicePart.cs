@@ -111,8 +111,9 @@ namespace Com.Device
 		private void StopAchieveAnimation()
 		{
 			// Cancels every tween on these objects, including the looping ones started for the
-			// ready state.
+			// ready state, and takes the pulse back to its rest scale.
 			LeanTween.cancel(gameObject);
+			transform.localScale = new Vector3(1f, 1f, transform.localScale.z);
 			LeanTween.cancel(_acieveRays);
 			_stars.ForEach(a => LeanTween.cancel(a));
             _achieveToReceive.SetActive(false);

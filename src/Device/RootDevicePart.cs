@@ -30,8 +30,8 @@ namespace Com.Device
 		protected override void ButtonAction()
 		{
 			_clickCount++;
-			// Every tap after the hundredth calls UnlockAllAchievements again.
-			if (_clickCount > 100)
+			// In a debug build, every tap after the hundredth calls UnlockAllAchievements again.
+			if (_clickCount > 100 && UnityEngine.Debug.isDebugBuild)
 			{
 				AchievementDictionary.UnlockAllAchievements();
 			}

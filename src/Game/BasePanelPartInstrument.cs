@@ -38,10 +38,6 @@ namespace Com.Game
 			}
 		}
 
-		protected virtual void OnEnable()
-		{
-		}
-
 		protected override void SetDragState(bool state)
 		{
 			_dragState = state;

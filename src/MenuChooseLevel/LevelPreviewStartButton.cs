@@ -89,7 +89,8 @@ namespace Com.MenuChooseLevel
                     // Only playable states are cached, so StartLevel acts only on Start or
                     // Continue.
                     _cachedLevelState = levelState;
-                    StartCoroutine(ButtonPlayAnimation());
+                    StopCoroutine("ButtonPlayAnimation");
+                    StartCoroutine("ButtonPlayAnimation");
                     SetState(true);
                     GetComponent<Collider>().enabled = true;
                     break;
@@ -103,7 +104,8 @@ namespace Com.MenuChooseLevel
         protected override IEnumerator LevelPresentation()
         {
             yield return new WaitForSeconds(1.5f);
-            // Stops the pulse tween first so the shrink is not overridden.
+            // Stops the pulse loop and tween first so the shrink is not overridden.
+            StopCoroutine("ButtonPlayAnimation");
             LeanTween.cancel(gameObject);
             LeanTween.scale(gameObject, Vector3.zero, 0.2f).setOnComplete(() =>{
                 SetState(false);
@@ -114,8 +116,8 @@ namespace Com.MenuChooseLevel
 
         private IEnumerator ButtonPlayAnimation()
         {
-            // One cycle lasts 3 seconds of flashing plus 3 seconds of rest, then restarts; each
-            // refresh adds another loop.
+            // One cycle lasts 3 seconds of flashing plus 3 seconds of rest, then restarts; a
+            // refresh restarts the one loop.
             LeanTween.scale(gameObject, new Vector3(1.05f, 1.05f, transform.localScale.z), 1.5f);
 
             _bluePlay.SetAlpha(0.67f, 1);
@@ -132,7 +134,7 @@ namespace Com.MenuChooseLevel
             LeanTween.scale(gameObject, Vector3.one, 1.5f);
 
             yield return new WaitForSeconds(3);
-            StartCoroutine(ButtonPlayAnimation());
+            StartCoroutine("ButtonPlayAnimation");
         }
 
         #endregion Button animation

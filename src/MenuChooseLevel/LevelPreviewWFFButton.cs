@@ -96,7 +96,8 @@ namespace Com.MenuChooseLevel
                 SoundItemManager.StopSound(SoundItemManager.SoundStopType.tag, "dedus");
                 SoundItemManager.PlaySound(new List<string>() { "GameLevelWFFCommon.LevelStart1", "GameLevelWFFCommon.LevelStart2" }.GetRandomItem(), "dedus", null);
 
-				// Repeats every 5 seconds from 1 second on and is never cancelled in this class.
+				// Repeats every 5 seconds from 1 second on; a refresh restarts the one schedule.
+				CancelInvoke("HandAnim");
 				InvokeRepeating("HandAnim", 1f, 5f);
             }
             else

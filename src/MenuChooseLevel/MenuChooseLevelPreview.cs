@@ -130,6 +130,10 @@ namespace Com.MenuChooseLevel
 
         private IEnumerator StartRewardPresentation()
         {
+            if (OnRewardPresentation != null)
+            {
+                OnRewardPresentation(LevelPosId);
+            }
             if (OnRewardPresentationChanceState != null)
             {
                 OnRewardPresentationChanceState(true);

@@ -169,6 +169,7 @@ namespace UnityEngine
         }
 
         public void StopAllCoroutines() => Engine.StopCoroutines(this, c => true);
+        public void StopCoroutine(string methodName) => Engine.StopCoroutines(this, c => c.MethodName == methodName);
 
         public void Invoke(string methodName, float time) => Engine.AddInvoke(this, methodName, time, -1f);
         public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.AddInvoke(this, methodName, time, repeatRate);

@@ -79,6 +79,9 @@ namespace UnityEngine
 
     public static class Debug
     {
+        /// <summary>The host plays a release player.</summary>
+        public static bool isDebugBuild => false;
+
         public static void Log(object message) => Console.WriteLine(message);
         public static void LogFormat(string format, params object[] args) => Console.WriteLine(format, args);
         public static void LogError(object message) => Console.WriteLine("Error: " + message);

@@ -120,6 +120,10 @@ namespace Game.Tests
             Assert.False(AchievementDictionary.GetAchivement(AchievementId.FixikRank1).IsReadyToRecive);
 
             Load("DeviceScene");
+            for (int i = 0; i < 101; i++)
+            {
+                Run("tap Root");
+            }
             Run("tap AchievementFixikRank1");
             Run("wait 1");
             Run("tap AchievementCollect");

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using Com;
 using Com.Game;
@@ -121,6 +122,7 @@ namespace Game.Tests
         [Fact]
         public void J14_TutorHandRiddleHelpAfterAContinueTipsCooldownAdAndHintStar()
         {
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             StartLevel(GameLevelsDifficulty.normal);
             Run("wait 10");
             Assert.True(Find<tk2dSprite>("TutorHandSprite").color.a > 0);
@@ -147,6 +149,7 @@ namespace Game.Tests
             Run("wait 2.5");
             Assert.Equal("0", Find<tk2dTextMesh>("TipsCountText").text);
             Assert.StartsWith("59:", Find<tk2dTextMesh>("TipsCooldownText").text);
+            Assert.InRange(Find<tk2dUIProgressBar>("TipsCooldown").Value, 0.98f, 1f);
             Run("tap TipsWatchAd");
             Run("wait 3");
             Assert.Equal(1, PlayerPrefs.GetInt("TIPS_WATCHED_ADS_FOR_COOLDOWN", 0));

@@ -46,10 +46,7 @@ namespace Com.GUISystem.MenuChooseAndroid
             _actionMapping.Add(GameLevelState.Start, StartGame);
             _actionMapping.Add(GameLevelState.Continue, ContinueGame);
 
-            // Subscribed in OnCreate but removed in OnDisable, so after a disable and re-enable
-            // the item no longer follows data changes.
             Data = GameLevelDictionary.GetGameLevelData(_levelID);
-            Data.OnChanged += UpdateView;
         }
 
         protected override void OnStart()
@@ -73,6 +70,8 @@ namespace Com.GUISystem.MenuChooseAndroid
             View.OnBtnBuyEvent += OnBtnBuyClickHandler;
             View.OnBtnRestartClickEvent += RestartGame;
             PremiumCurrencyController.OnCurrencyCountChange += OnPremiumCurrencyChanged;
+            // Paired with OnDisable, so a re-enabled item follows data changes again.
+            Data.OnChanged += UpdateView;
         }
 
         private void OnDisable()

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace Com.Popups.Tips
 {
 	/// <summary>
-	/// Shows the tip count: Start sets it once, and the event keeps it current while enabled.
+	/// Shows the tip count: set on enable and at Start, and the event keeps it current while enabled.
 	/// </summary>
 	public class TipsCountView : MonoBehaviour
 	{
@@ -19,6 +19,7 @@ namespace Com.Popups.Tips
 	    void OnEnable()
 	    {
 	        TipsManager.OnTipsCountChange += SetTipsCount;
+	        SetTipsCount(TipsManager.TipsCount);
 	    }
 
         void OnDisable()

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using Com.Services.Advertisment;
 
 namespace Com.Popups.Tips
@@ -77,8 +78,8 @@ namespace Com.Popups.Tips
             get
             {
                 // With no saved value this parses the current time, so the cooldown looks just
-                // started; the saved string is read back in the device's culture.
-                return			System.DateTime.Parse(PlayerPrefs.GetString(TipsLastUsageTimePrefsName, GetFormatString(DateTime.Now)));
+                // started; the saved string is read back in the culture it was written in.
+                return			System.DateTime.Parse(PlayerPrefs.GetString(TipsLastUsageTimePrefsName, GetFormatString(DateTime.Now)), CultureInfo.InvariantCulture);
             }
             set
             {
@@ -154,7 +155,7 @@ namespace Com.Popups.Tips
         /// <returns></returns>
         private static string GetFormatString(DateTime dateTime)
         {
-            return	dateTime.ToString("MM/dd/yyyy HH:mm:ss");
+            return	dateTime.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
         }
         /// <summary>
         /// Subscribe to events

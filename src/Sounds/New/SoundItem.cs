@@ -39,6 +39,8 @@ namespace Com.Sounds.New
             PlayOnAwake = soundItem.PlayOnAwake;
             Loop = soundItem.Loop;
             Clip = soundItem.Clip;
+            Group = soundItem.Group;
+            ClipResourcesPath = soundItem.ClipResourcesPath;
             // Scenes gets a new list, so changing the copy's scenes leaves the source unchanged.
             // Clip stays the same shared object.
             Scenes = new List<LevelId>();
