@@ -76,10 +76,11 @@ namespace Com.Game
 	
         public bool IsAvailibale{
             get {return _isAvailibale;}
-            // The handler is subscribed or unsubscribed only when the value actually changes, so
-            // repeated assignments never add duplicate subscriptions.
+            // The handler is subscribed or unsubscribed only when the value actually changes while
+            // the object is Active, so no duplicate subscriptions are added and only Active objects
+            // get taps.
             set {
-			if(_isAvailibale!=value)
+			if(_isAvailibale!=value && _state == QuestObjectState.Active)
 			{				
 				SetStateSceneObject(value);
 			}

@@ -18,7 +18,7 @@ namespace Game.Tests
 
         private const string Level2End = @"tap Aquarium|wait 11|pick ClockKey|pick ClockArrows|use Level2Key ClockKeyhole
             |put Level2ClocksArrows ClockFace|wait 2|tap Clock|pick ToyCar|use Level2Auto CarTrack|pick Propeller|use Level2FanPropeller FanHub
-            |put Level2Screwdriver FanMotor|tap FanButton|wait 10|pick SafeCode|use Level2SafeCode SafeLock|wait 2|tap Chest|wait 1|tap MetalDetector|wait 3";
+            |put Level2Screwdriver FanMotor|tap FanButton|wait 10|pick SafeCode|use Level2SafeCode SafeLock|wait 2|tap Chest|wait 1|tap SafeDoor|tap SafeDoor|tap MetalDetector|wait 3";
 
         private const string Level3 = @"wait 14|tap DvdPlayer|wait 3|pick Disk|use Level3DiskClear DvdClosedSlot|wait 1|tap DvdButton
             |put Level3DiskClear DvdDiskSlot|wait 1|pick Remote|use Level3TVRemote TV|wait 8|tap Box|pick Tape|use Level3InsulatingTape Wire|tap Plug
@@ -85,6 +85,7 @@ namespace Game.Tests
             Assert.Equal(2, Find<GameLevel1AddObjecеAquarium>("AquariumLook").Condition);
             Assert.Equal(QuestObjectState.Active, State("212.AquariumState"));
             Play(Level2End);
+            Assert.False(Find<TapSceneObject>("Chest").IsActive);
             var data = GameLevelDictionary.GetGameLevelData(GameLevelId.GameLevel2);
             Assert.Equal(GameLevelState.Complete, data.LevelState);
             Assert.True(data.IsComplete);
