@@ -187,6 +187,7 @@ namespace Game.Tests
 
             Run("drag Level1Lamp(Clone) LampSocket");
             Run("wait 2");
+            Play(new[] { "swipe 100 540 600 540", "swipe 1300 540 1800 540", "swipe 100 540 600 540", "swipe 1300 540 1800 540" });
             Run("tap LampPopupClose");
             Run("wait 2");
             Assert.Equal(QuestObjectState.Active, State("107.LightbulbToLamp"));

@@ -117,6 +117,12 @@ namespace Com.Game.Level1
                 // Only the first finger is followed, so a second finger never rotates the lamp.
                 if (Input.GetTouch(0).fingerId == 0)
                 {
+                    // A new drag measures from where it starts, not from the last one's release.
+                    if (Input.GetTouch(0).phase == TouchPhase.Began)
+                    {
+                        this._lastTouchPos = this._camera.ScreenToWorldPoint(Input.GetTouch(0).position);
+                    }
+
                     if (Input.GetTouch(0).phase == TouchPhase.Moved)
                     {
                         this._currentTouchPos = this._camera.ScreenToWorldPoint(Input.GetTouch(0).position);
