@@ -160,6 +160,16 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void Level3_TheMemoFruitGrowsAtTheRoomsOriginAfterTheRoomScrolled()
+        {
+            Open(GameLevelId.GameLevel3, GameLevelId.GameLevel1, GameLevelId.GameLevel2);
+            var tv = Level3.IndexOf("use Level3TVRemote");
+            Play(Level3.Substring(0, tv) + "tap InventoryButton|wait 1|drag Level3TVRemote(Clone) 7.8 0|wait 1|put Level3TVRemote TV|wait 0.5");
+            Assert.NotEqual(0, Find<Transform>("Room").position.x);
+            Assert.Equal(Vector3.zero, Find<Transform>("MemoBigFruit").localPosition);
+        }
+
+        [Fact]
         public void Level3_PuzzleCompletesOnlyWhenEveryPieceIsGone()
         {
             Open(GameLevelId.GameLevel3, GameLevelId.GameLevel1, GameLevelId.GameLevel2);

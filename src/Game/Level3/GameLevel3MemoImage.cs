@@ -48,7 +48,7 @@ namespace Com.Game.Level3
             yield return new WaitForSeconds(1.3f);
             // Reparenting before the move means Vector3.zero tweens it to _parent's origin.
             _bigFruit.transform.parent = _parent;
-            LeanTween.move(_bigFruit, Vector3.zero, 0.2f);
+            LeanTween.moveLocal(_bigFruit, Vector3.zero, 0.2f);
             LeanTween.scale(_bigFruit, new Vector3(2, 2, 1), 0.2f);
             BaseQuestManager.WorldSetPosition(47, 2f, true);
             yield return new WaitForSeconds(2f);
