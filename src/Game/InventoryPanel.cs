@@ -77,12 +77,16 @@ namespace Com.Game
 		private InventoryWp GetInventoryWp(InventoryObject obj)
 		{
 			// Once the items outnumber the slots, a new slot named wp1, wp2 and so on is created.
-			// That new slot is returned without Object being set or IsEmpty being cleared.
+			// Like a free slot, it records the object and is marked occupied.
 			if (InventoryManager.Instance.InventoryCount > _inctrumentsWPs.Count)
 			{
 				var go = new GameObject(string.Format("wp{0}", (_inctrumentsWPs.Count + 1).ToString()));
 
 				var inventoryWp = new InventoryWp(go.transform);
+
+				inventoryWp.Object = obj;
+
+				inventoryWp.IsEmpty = false;
 
 				_inctrumentsWPs.Add(inventoryWp);
 
