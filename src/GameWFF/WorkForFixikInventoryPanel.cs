@@ -31,17 +31,18 @@ namespace Com.GameWFF
 
         private InventoryWp GetInventoryWp(WorkForFixikBreakingInnerStep breakingInnerStep)
         {
-            // Creates a new waypoint when the list has fewer entries than the inventory count; the
-            // new one is returned unassigned and not marked occupied.
-            if (BaseInventoryManager<WorkForFixikInventoryController>.Instance.InventoryCount > _inctrumentsWPs.Count)
+            // Creates a new waypoint when every one is taken: the count does not yet include this
+            // step, which is added after the panel. The new one records the step and is occupied.
+            if (BaseInventoryManager<WorkForFixikInventoryController>.Instance.InventoryCount >= _inctrumentsWPs.Count)
             {
                 var go = new GameObject(string.Format("wp{0}",(_inctrumentsWPs.Count + 1).ToString()));
                 var newWP = new InventoryWp(go.transform);
+                newWP.BreakingInnerStep = breakingInnerStep;
+                newWP.IsEmpty = false;
                 _inctrumentsWPs.Add(newWP);
                 return newWP;
             }
-            // Otherwise reuses the first free slot; if none is free FirstOrDefault gives null and
-            // the next line throws.
+            // Otherwise reuses the first free slot.
             var wp = _inctrumentsWPs.FirstOrDefault(a =>
             {
                 var b = true;
