@@ -39,8 +39,10 @@ namespace Com.Game.Level3
 
 	    void AddedBolt()
 	    {
-	        // Each added bolt increments the condition, and the property saves it at once.
+	        // Each added bolt increments the condition, and the property saves it at once; the
+	        // picked-up count follows, for a bolts panel that reads it later.
 	        Condition++;
+	        BoltsPickedUpCount++;
 	    }
 
 	    protected override void LoadObjectCondition()
