@@ -67,7 +67,7 @@ namespace Com.Game.Level2
             LeanTween.value(gameObject, 0, -360, 0.3f)
                 .setOnUpdate((float angle) =>
                 {
-                    _wheels.ForEach(a => a.localRotation = Quaternion.Euler(new Vector3(a.localRotation.x, a.localRotation.y, angle)));
+                    _wheels.ForEach(a => a.localRotation = Quaternion.Euler(new Vector3(a.localRotation.eulerAngles.x, a.localRotation.eulerAngles.y, angle)));
                 })
                 .setLoopClamp();
             yield return new WaitForSeconds(5);
