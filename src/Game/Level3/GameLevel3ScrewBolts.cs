@@ -31,13 +31,14 @@ namespace Com.Game.Level3
             // Waits out the cover tween so the bolt spin starts only after the cover has arrived.
             yield return new WaitForSeconds(0.2f);
 
-            // One tween drives every bolt to the same absolute angle, 0 to -360 degrees, so all
-            // bolts end where they started.
+            // One tween turns every bolt from its own angle by 0 to -360 degrees, so all bolts
+            // end where they started.
+            var startRotations = _bolts.ConvertAll(a => a.rotation);
             LeanTween.value(gameObject, 0f, -360f, 0.2f).setOnUpdate((float angle) =>
                 {
                     _bolts.ForEach(a =>
                         {
-                            a.rotation = Quaternion.Euler(new Vector3(0f, 0f, angle));
+                            a.rotation = startRotations[_bolts.IndexOf(a)] * Quaternion.Euler(new Vector3(0f, 0f, angle));
                         });
                 });
         }
