@@ -106,10 +106,9 @@ namespace Com.Game.Level3
                     PlaySound(1.5f);
                     break;
 
-                // The animator speed is not set here, so it keeps the value from the previous
-                // zone.
                 case Zone.zone3:
                     _animator.SetBool(BoltDetectedAnimatorTrigger, true);
+                    _animator.speed = 3;
                     PlaySound(3);
                     break;
             }
