@@ -58,7 +58,11 @@ namespace Com.Game
 			// The static reference is cleared on disable and set again only when a load ends, so
 			// Instance is null until the scene data has loaded.
 			Instance = null;
+		}
 
+		private void OnDestroy()
+		{
+			// Released at destroy, not on disable, so a re-enabled guide keeps its sequence.
 			_guidSequence.Clear();
 		}
 
@@ -280,9 +284,8 @@ namespace Com.Game
 				if (dedusWp != null)
 				{
 					_dedus.position = new Vector3(dedusWp.position.x, dedusWp.position.y, _dedus.position.z);
-					// The x scale is multiplied, not set, so a waypoint with x scale -1 flips the
-					// guide's facing on each show.
-					_dedus.localScale = new Vector3(_dedus.localScale.x * dedusWp.localScale.x, _dedus.localScale.y, _dedus.localScale.z);
+					// The guide faces the way of the waypoint's x scale: -1 turns it around.
+					_dedus.localScale = new Vector3(Mathf.Abs(_dedus.localScale.x) * dedusWp.localScale.x, _dedus.localScale.y, _dedus.localScale.z);
 
 					_dedusSprites.ForEach(a =>
 					{
