@@ -22,8 +22,13 @@ namespace Com.Game
 
 	    protected virtual void OnEnable()
 	    {
-	        // The subscription holds for one load only; OnLoadComplete removes it.
+	        // The subscription holds for one load only; OnLoadComplete or OnDisable removes it.
 	        GameSceneSerializationController.OnLoadEnd += OnLoadComplete;
+	    }
+
+	    protected virtual void OnDisable()
+	    {
+	        GameSceneSerializationController.OnLoadEnd -= OnLoadComplete;
 	    }
 
 	    void OnLoadComplete()

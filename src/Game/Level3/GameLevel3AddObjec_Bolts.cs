@@ -32,8 +32,10 @@ namespace Com.Game.Level3
             GameLevel3BoltQuestObject.OnBoltAdded += AddedBolt;
 	    }
 
-	    void OnDisable()
+	    protected override void OnDisable()
 	    {
+            base.OnDisable();
+
             GameLevel3BoltQuestObject.OnBoltAdded -= AddedBolt;
 	    }
 
