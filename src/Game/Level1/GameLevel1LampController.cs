@@ -104,6 +104,12 @@ namespace Com.Game.Level1
         {
             if (Input.GetMouseButton(0))
             {
+                // A new press measures from where it starts, as a new touch does.
+                if (Input.GetMouseButtonDown(0))
+                {
+                    this._lastTouchPos = this._camera.ScreenToWorldPoint(Input.mousePosition);
+                }
+
                 this._currentTouchPos = this._camera.ScreenToWorldPoint(Input.mousePosition);
 
                 this.RotateLamp(this._currentTouchPos);
