@@ -112,7 +112,7 @@ namespace Host.Scenes
             var q305 = level.Quest<QuestObjectPhonePlugBroken>("305.PhonePlugBroken", level.Use("BrokenPlug", InventoryObjectType.Level1InsulatingTape), ("_repairedPlugSprite", Sprite("RepairedPlug", room)));
             var q306 = level.Quest<PickUpObject>("306.FindWire", level.Tap("WireCoil"), ("_inventoryObjectType", InventoryObjectType.Level1PhoneWire));
             var q307 = level.Quest<QuestObjectPhoneFindWire>("307.PhoneFindWire", level.Use("WallSocket", InventoryObjectType.Level1PhoneWire), ("_sprites", new List<tk2dSprite> { Sprite("WallWire", room) }));
-            var q308 = level.Quest<СombinePanelPartsQuestObject>("308.CombinePhone", null, ("_inventoryObjectType", InventoryObjectType.Level1PhoneAndPSU));
+            var q308 = level.Quest<CombinePanelPartsQuestObject>("308.CombinePhone", null, ("_inventoryObjectType", InventoryObjectType.Level1PhoneAndPSU));
             var q310 = level.Quest<QuestObjectMobilePhoneState>("310.MobilePhoneState", chargingPhone);
             var q309 = level.Quest<QuestObjectPhoneCharging>("309.PhoneCharging", level.Use("ChargerSocket", InventoryObjectType.Level1PhoneAndPSU), Join(Riddle("PhoneCharging"),
                 ("_sprites", new List<tk2dSprite> { Sprite("PhoneCharge", room) }), ("_phoneButton", q310), ("_mobilePhoneAddObject", phoneLook)));

@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Com.Game
 {
-	public class СombinePanelPartsQuestObject : AbstractQuestObject
+	public class CombinePanelPartsQuestObject : AbstractQuestObject
 	{
 		[SerializeField] private InventoryObjectType _inventoryObjectType;
 	
