@@ -31,7 +31,7 @@ namespace Com.Game
 
 		protected BasePanelObject SpawnIntrument(GameObject prefab, Transform wp)
 		{
-			var go = Instantiate(prefab) as GameObject;
+			var go = Instantiate(prefab);
 			go.transform.parent = wp;
 			go.transform.localPosition = Vector3.zero;
 

@@ -39,7 +39,7 @@ namespace Com.Game
 			{
 				var go = SpawnIntrument(GetPanelPartPrefab(obj.ObjectType), GetInventoryWp(obj).Wp);
 
-				obj.PanelGO = (go as BasePanelObject).gameObject;
+				obj.PanelGO = go.gameObject;
 				_panelObjects.Add(go);
 
 				// Values of 0 or below keep the default count of the prefab.
