@@ -25,11 +25,7 @@ namespace Com.GameWFF
         {
             // Records the first enabled collider's index so ChangeCollider can enable the next
             // one; if none is enabled FindIndex returns -1 and the indexer throws.
-            _colNumber = _colliders.FindIndex(a =>
-            {
-                var b = true;
-                return a.enabled == b;
-            });
+            _colNumber = _colliders.FindIndex(a => a.enabled == true);
             _colliders[_colNumber].enabled = false;
         }
 

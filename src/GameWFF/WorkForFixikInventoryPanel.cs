@@ -43,11 +43,7 @@ namespace Com.GameWFF
                 return newWP;
             }
             // Otherwise reuses the first free slot.
-            var wp = _inctrumentsWPs.FirstOrDefault(a =>
-            {
-                var b = true;
-                return a.IsEmpty == b;
-            });
+            var wp = _inctrumentsWPs.FirstOrDefault(a => a.IsEmpty == true);
             wp.BreakingInnerStep = breakingInnerStep;
             wp.IsEmpty = false;
             return wp;
