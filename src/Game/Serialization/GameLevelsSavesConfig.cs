@@ -108,9 +108,9 @@ namespace Com.Game.Serialization
 		private static void Save(string json)
 		{
 			// StreamWriter creates the file or overwrites it in full.
-			StreamWriter newSerializedBalls = new StreamWriter(_pathToSerialize);
-			newSerializedBalls.Write(json);
-			newSerializedBalls.Close();
+			StreamWriter writer = new StreamWriter(_pathToSerialize);
+			writer.Write(json);
+			writer.Close();
 		}
 	}
 }
