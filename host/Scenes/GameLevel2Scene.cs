@@ -66,7 +66,7 @@ namespace Host.Scenes
             var bubbles = Obj("Bubbles", room).AddComponent<ParticleSystem>();
             bubbles.enableEmission = false;
             Color murky = new Color(0.4f, 0.5f, 0.2f), lit = new Color(0.3f, 0.6f, 0.6f), clear = new Color(0.4f, 0.8f, 1f);
-            var aquarium = level.AddObject<GameLevel1AddObjecеAquarium>("AquariumLook", ("_mudSprites", mud), ("_offGO", aquariumOff),
+            var aquarium = level.AddObject<GameLevel2AddObjectAquarium>("AquariumLook", ("_mudSprites", mud), ("_offGO", aquariumOff),
                 ("_onGO", aquariumOn), ("_water", water), ("_waterline", waterline), ("_waterColor1", murky), ("_waterColor2", lit), ("_waterColor3", clear));
             var fish = Obj("Fish", room, -3, 0);
             Add<GameLevel2Fish>(fish, ("_fish", Sprite("FishSprite", fish.transform).gameObject));

@@ -82,7 +82,7 @@ namespace Game.Tests
             Assert.Equal(QuestObjectState.Complete, State("211.FishFooding"));
 
             Load("GameLevel2");
-            Assert.Equal(2, Find<GameLevel1AddObjecеAquarium>("AquariumLook").Condition);
+            Assert.Equal(2, Find<GameLevel2AddObjectAquarium>("AquariumLook").Condition);
             Assert.Equal(QuestObjectState.Active, State("212.AquariumState"));
             Play(Level2End);
             Assert.False(Find<TapSceneObject>("Chest").IsActive);

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Com.Game.Level2
 {
-    public class GameLevel1AddObjecеAquarium : AbstractAddObject
+    public class GameLevel2AddObjectAquarium : AbstractAddObject
 	{
         [SerializeField] private List<tk2dSprite> _mudSprites = new List<tk2dSprite>();
 		[SerializeField] private GameObject _offGO;
