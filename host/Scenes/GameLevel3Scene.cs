@@ -106,7 +106,7 @@ namespace Host.Scenes
             var q316 = Pick(level, "316.FindMetalDetector", "MetalDetector", InventoryObjectType.Level3MetalDetector);
 
             // 3. The bolt hunt: the detector finds the hidden bolts; the first goes to the inventory, the others add to it.
-            level.AddObject<GameLevel3AddObjecеBolts>("BoltsCount");
+            level.AddObject<GameLevel3AddObjectBolts>("BoltsCount");
             var bolts = new List<AbstractQuestObject>();
             var boltSpots = new[] { new Vector2(-5, 2), new Vector2(0, -2.5f), new Vector2(5, 2) };
             for (int i = 0; i < BoltsCount; i++)

@@ -148,7 +148,7 @@ namespace Game.Tests
             Engine.PointerRelease();
             GameHost.Frames(10);
 
-            var count = Find<GameLevel3AddObjecеBolts>("BoltsCount");
+            var count = Find<GameLevel3AddObjectBolts>("BoltsCount");
             Play("drag Level3MetalDetector(Clone) Bolt2|wait 3");
             Assert.Equal(0, count.Condition);
             Assert.True(InventoryManager.Instance.IsExistsInInventory(InventoryObjectType.Level3Bolts));

@@ -42,9 +42,9 @@ namespace Com.Game.Level3
         /// </summary>
         void RefreshBolts()
         {
-            // Shows one bolt per bolt already picked up. It needs a GameLevel3AddObjecеBolts in
+            // Shows one bolt per bolt already picked up. It needs a GameLevel3AddObjectBolts in
             // the scene.
-            int boltsPickedUpCount = FindObjectOfType<GameLevel3AddObjecеBolts>().BoltsPickedUpCount;
+            int boltsPickedUpCount = FindObjectOfType<GameLevel3AddObjectBolts>().BoltsPickedUpCount;
             for (int i = 0; i < boltsPickedUpCount; i++)
             {
                 ShowBolt();

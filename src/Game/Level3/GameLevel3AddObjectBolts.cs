@@ -2,12 +2,12 @@ using UnityEngine;
 
 namespace Com.Game.Level3
 {
-    public class GameLevel3AddObjecеBolts : AbstractAddObject
+    public class GameLevel3AddObjectBolts : AbstractAddObject
 	{
         /// <summary>
         /// The last enabled instance wins; BoltsCount reads its condition.
         /// </summary>
-        private static GameLevel3AddObjecеBolts _instance;
+        private static GameLevel3AddObjectBolts _instance;
 
 	    [HideInInspector]
         public int BoltsPickedUpCount;
