@@ -12,12 +12,12 @@ namespace Com.Game.Level1
             // Zero and other values open nothing.
             switch (this.State)
             {
-                case 1:
+                case (int)PhoneState.Step1:
                     GamePopupsManager.ShowGamePopup(PopupId.GameLevel1MobilePhoneState2, 0f);
 
                     break;
 
-                case 2:
+                case (int)PhoneState.Step2:
                     GamePopupsManager.ShowGamePopup(PopupId.GameLevel1MobilePhoneState3, 0f);
 
                     break;

@@ -32,7 +32,7 @@ namespace Com.Game.Level1
             if (this._isSecond)
             {
                 this._mobilePhoneAddObject.SetCondition(2);
-                this._phoneButton.State = 2;
+                this._phoneButton.State = (int)PhoneState.Step2;
             }
             else
             {

@@ -22,7 +22,7 @@ namespace Com.Game.Level1
         {
             // Both the added object and the tap button take stage 1 so their states stay together.
             this._mobilePhoneAddObject.SetCondition(1);
-            this._phoneButton.State = 1;
+            this._phoneButton.State = (int)PhoneState.Step1;
 
             this._sprites.ForEach((a) =>
             {
