@@ -38,7 +38,7 @@ namespace Com
                 // here.
                 if (i > 0 && count > 1)
                 {
-                    GameObject curOne   = Instantiate(_curElements[0], _curElements[0].transform.position, Quaternion.identity) as GameObject;
+                    GameObject curOne   = Instantiate(_curElements[0], _curElements[0].transform.position, Quaternion.identity);
                     curOne.transform.parent     =   transform;
                     _curElements.Add(curOne);
                 }

@@ -79,7 +79,7 @@ namespace Com.MainMenu
             // Random.Range with int bounds excludes the maximum, so spawnPoint stays inside the
             // list; an empty list throws here.
             var spawnPoint = Random.Range(0, _sparksSpawn.Count);
-            var spark = Instantiate(_sparksPrefab, _sparksSpawn[spawnPoint].position,_sparksPrefab.transform.rotation) as GameObject;
+            var spark = Instantiate(_sparksPrefab, _sparksSpawn[spawnPoint].position,_sparksPrefab.transform.rotation);
             spark.transform.parent = _sparksParent;
 
             StartCoroutine(Sparks());
