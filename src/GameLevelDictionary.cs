@@ -31,11 +31,11 @@ namespace Com
         public static GameLevelData GetGameLevelData(GameLevelId levelId)
         {
             // The first match wins if two entries share a LevelId.
-            GameLevelData resultComicsData = _levelsData.FirstOrDefault(a => a.LevelId == levelId);
+            GameLevelData resultLevelData = _levelsData.FirstOrDefault(a => a.LevelId == levelId);
 
-            if (resultComicsData != null)
+            if (resultLevelData != null)
             { 
-                return resultComicsData;
+                return resultLevelData;
             }
             else
             {

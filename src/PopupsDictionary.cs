@@ -63,10 +63,10 @@ namespace Com
 		/// </summary>
 		public static PopupData GetPopupData(PopupId id)
 		{
-			var temp = _popups.FirstOrDefault(a => a.Id == id);
-			if (temp != null)
+			var popupData = _popups.FirstOrDefault(a => a.Id == id);
+			if (popupData != null)
 			{
-				return temp;
+				return popupData;
 			}
 			else
 			{
