@@ -107,8 +107,7 @@ namespace Com
         /// </summary>
         private static void SoundItemPlay(Sounds.New.SoundItem soundItem, string tag, Action callback)
         {
-            var item = Instance._soundItemPool.GetObjectFromPool();
-            item.Play(soundItem, tag, callback);
+            Instance._soundItemPool.GetObjectFromPool().Play(soundItem, tag, callback);
         }
 
         /// <summary>

@@ -80,8 +80,7 @@ namespace Com.Device
         {
             // Overwrites the whole file with every part's data, not just the changed one.
             StreamWriter writer = new StreamWriter(_serializationPath);
-            string json = JsonConvert.SerializeObject(_partsData, Formatting.Indented);
-            writer.Write(json);
+            writer.Write(JsonConvert.SerializeObject(_partsData, Formatting.Indented));
             writer.Close();
         }
 
