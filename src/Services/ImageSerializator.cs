@@ -8,8 +8,7 @@ namespace Com.Services {
         }
 
         public static bool IsImageExists(string fileName, string path) {
-            string imagePath = GetImageFullPath(fileName, path);
-            return File.Exists(imagePath) ? true : false;
+            return File.Exists(GetImageFullPath(fileName, path)) ? true : false;
         }
 
         /// <summary>
@@ -22,13 +21,11 @@ namespace Com.Services {
             if (IsImageExists(fileName, path)) {
                 if (isReloaded) {
                     File.Delete(imagePath);
-                    var writePath = image.EncodeToPNG();
-                    File.WriteAllBytes(imagePath, writePath);
+                    File.WriteAllBytes(imagePath, image.EncodeToPNG());
                 }
             }
             else {
-                var writePath = image.EncodeToPNG();
-                File.WriteAllBytes(imagePath, writePath);
+                File.WriteAllBytes(imagePath, image.EncodeToPNG());
             }
         }
 

@@ -36,8 +36,7 @@ namespace Com.Services
             get {
                 // Only Android is checked. Every other platform always reports a connection.
                 if (Application.platform == RuntimePlatform.Android) {
-                    var state = Application.internetReachability;
-                    if (state == NetworkReachability.NotReachable) {
+                    if (Application.internetReachability == NetworkReachability.NotReachable) {
                         return false;
                     }
                 }

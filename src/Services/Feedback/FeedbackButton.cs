@@ -45,8 +45,7 @@ namespace Com.Services.Feedback
             string localizationCode = SmartLocalization.LanguageManager.Instance.GetTextValue("Feedback.LocalizationCode");
             string appId = GetBundleVersion.BundleVersion;
 
-            string subject = string.Format(SubjectFormat, localizedTitle, localizedAppName, appId, localizationCode);
-            return subject;
+            return string.Format(SubjectFormat, localizedTitle, localizedAppName, appId, localizationCode);
         }
 
         //COMPOSE MAIL BODY
@@ -59,9 +58,7 @@ namespace Com.Services.Feedback
             string language = Application.systemLanguage.ToString();
             string date = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss UTCz");
 
-            string body = string.Format(BodyFormat, describeProblem, doNotDelete, deviceModel, osVersion, language, date);
-
-            return body;
+            return string.Format(BodyFormat, describeProblem, doNotDelete, deviceModel, osVersion, language, date);
         }
 
         private string GetDeviceModel()

@@ -18,8 +18,7 @@ namespace Com.Services.Statistics
 
             // The service must be in the list before CheckFirstStart runs, or the first-start
             // event reaches no service.
-            var googleService = new GoogleStatisticService();
-            _services.Add(googleService);
+            _services.Add(new GoogleStatisticService());
 
             CheckFirstStart();
         }

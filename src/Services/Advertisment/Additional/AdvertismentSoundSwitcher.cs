@@ -51,10 +51,9 @@ namespace Com.Services.Advertisment.Additional
         /// <param name="isEnabled"></param>
         private void SetGameSound(bool isEnabled)
         {
-            float   sound       =   isEnabled? 1f: 0f;
             // Sets the global volume, so sound is fully on or off, with no memory of an earlier
             // level.
-            AudioListener.volume	=	sound;
+            AudioListener.volume	=	isEnabled? 1f: 0f;
         }
         #endregion
         #endregion

@@ -47,10 +47,9 @@ namespace Com.Services.Statistics.Custom
         public void LogTiming(string timingCategory, long timingInterval, string timingName, string timingLabel)
         {
             Debug.LogFormat("Log timing.\ncategory:{0}\ntimingIntervalInMS:{1}\ntimingName:{2}\ntimingLabel:{3}",timingCategory, timingInterval.ToString(), timingName, timingLabel);
-            TimingHitBuilder timingHitBuilder = new TimingHitBuilder().SetTimingCategory(timingCategory).
+            _googleAnalytics.LogTiming(new TimingHitBuilder().SetTimingCategory(timingCategory).
                                                     SetTimingInterval(timingInterval).
-                                                    SetTimingName(timingName).SetTimingLabel(timingLabel);
-            _googleAnalytics.LogTiming(timingHitBuilder);
+                                                    SetTimingName(timingName).SetTimingLabel(timingLabel));
         }
 
         /// <summary>

@@ -42,9 +42,7 @@ namespace Com.Services.Statistics.Modules
         {
             var name = SceneManager.GetActiveScene().name;
 
-            var levelId = LevelsDictionary.GetLevelIdByName(name);
-
-            switch (levelId)
+            switch (LevelsDictionary.GetLevelIdByName(name))
             {
                 case LevelId.GameLevel1WFF:
                     {
