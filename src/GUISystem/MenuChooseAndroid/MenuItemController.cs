@@ -255,8 +255,7 @@ namespace Com.GUISystem.MenuChooseAndroid
             if (_adShowedCnt == 0)
             {
                 CommonPopupsManager.ShowPopup(PopupId.CommonPopupShowAds, 0f);
-                Popups.WatchAD.WatchADpopup adv = CommonPopupsManager.ActivePopupWindow.GetComponent<Popups.WatchAD.WatchADpopup>();
-                adv.SetOnCloseADCallback(()=> SingletonMonoBehaviour<LevelChanger>.Instance.StartLoadLevel(Data.Level, true, false));
+                CommonPopupsManager.ActivePopupWindow.GetComponent<Popups.WatchAD.WatchADpopup>().SetOnCloseADCallback(()=> SingletonMonoBehaviour<LevelChanger>.Instance.StartLoadLevel(Data.Level, true, false));
             }
             else
             {
